@@ -1,4 +1,7 @@
+using System.Diagnostics;
 using System.Drawing;
+using System.IO;
+using PdfSharp.Fonts;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.Advanced;
 using PdfSharp.Drawing;
@@ -16,6 +19,12 @@ namespace ScienceKit
 
 		public override void Start()
 		{
+			// PDFsharp finds no font on Linux by itself, so all text uses the system's sans-serif font.
+			if (GlobalFontSettings.FontResolver == null)
+			{
+				GlobalFontSettings.FontResolver = new SansSerifFontResolver();
+			}
+
 			// create a new PDF document
 			pdf = new PdfDocument();
 			pdf.Info.Title = "Exported diagram";
@@ -43,7 +52,7 @@ namespace ScienceKit
 																		 PdfFontEmbedding.Default);
 			// Only this font is used for text; the encoding options built above are never passed
 			// to it.
-			font = new XFont("MSSansSerif", 8.25, XFontStyle.Regular);
+			font = new XFont("MSSansSerif", 8.25, XFontStyleEx.Regular);
 		}
 
 		/// <summary>
@@ -75,9 +84,9 @@ namespace ScienceKit
 		/// Moves the text down by 80% of its height so that y works as the top of the text rather
 		/// than the baseline.
 		/// </summary>
-		private void DrawStringWorkaround(string s, XBrush brush, double x, double y)
+		private void DrawStringWorkaround(string s, Brush brush, double x, double y)
 		{
-			gfx.DrawString(s, font, brush, x, y+gfx.MeasureString(s, font).Height * 8.0/10);
+			gfx.DrawString(s, font, XGraphicsConversions.ToXBrush(brush), x, y+gfx.MeasureString(s, font).Height * 8.0/10);
 		}
 
 		protected override void DrawXAxisTick(float xd, float TickLength, string TickLabel)
@@ -359,6 +368,79 @@ namespace ScienceKit
 					labelsCount=99;
 				}
 			}
+		}
+	}
+
+	/// <summary>
+	/// Hands the System.Drawing pens, brushes and points of the drawing code on to PDFsharp, which
+	/// no longer converts them itself.
+	/// </summary>
+	internal static class XGraphicsConversions
+	{
+		public static XPen ToXPen(Pen pen)
+		{
+			return new XPen(XColor.FromArgb(pen.Color.ToArgb()), pen.Width);
+		}
+
+		public static XBrush ToXBrush(Brush brush)
+		{
+			SolidBrush solidBrush = brush as SolidBrush;
+			return new XSolidBrush(XColor.FromArgb(solidBrush != null ? solidBrush.Color.ToArgb() : Color.Black.ToArgb()));
+		}
+
+		public static void DrawLine(this XGraphics gfx, Pen pen, double x1, double y1, double x2, double y2)
+		{
+			gfx.DrawLine(ToXPen(pen), x1, y1, x2, y2);
+		}
+
+		public static void DrawLines(this XGraphics gfx, Pen pen, Point[] points)
+		{
+			XPoint[] xpoints = new XPoint[points.Length];
+			for (int index = 0; index < points.Length; ++index)
+			{
+				xpoints[index] = new XPoint(points[index].X, points[index].Y);
+			}
+			gfx.DrawLines(ToXPen(pen), xpoints);
+		}
+
+		public static void DrawRectangle(this XGraphics gfx, Pen pen, double x, double y, double width, double height)
+		{
+			gfx.DrawRectangle(ToXPen(pen), x, y, width, height);
+		}
+
+		public static void DrawRectangle(this XGraphics gfx, Brush brush, double x, double y, double width, double height)
+		{
+			gfx.DrawRectangle(ToXBrush(brush), x, y, width, height);
+		}
+	}
+
+	/// <summary>
+	/// Serves every typeface from the sans-serif TrueType file that fontconfig names.
+	/// </summary>
+	internal class SansSerifFontResolver : IFontResolver
+	{
+		byte[] fontData;
+
+		public FontResolverInfo ResolveTypeface(string familyName, bool isBold, bool isItalic)
+		{
+			return new FontResolverInfo("sans-serif");
+		}
+
+		public byte[] GetFont(string faceName)
+		{
+			if (fontData == null)
+			{
+				ProcessStartInfo info = new ProcessStartInfo("fc-match", "-f %{file} sans-serif");
+				info.UseShellExecute = false;
+				info.RedirectStandardOutput = true;
+				using (Process process = Process.Start(info))
+				{
+					string file = process.StandardOutput.ReadToEnd().Trim();
+					process.WaitForExit();
+					fontData = File.ReadAllBytes(file);
+				}
+			}
+			return fontData;
 		}
 	}
 }

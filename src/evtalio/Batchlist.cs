@@ -6,9 +6,6 @@ using System.Windows.Forms;
 
 namespace evtalio
 {
-	public delegate void RowCountChangedEventHandler();
-	public delegate void CurrentRowChangedEventHandler();
-
 	/// <summary>
 	/// Summary description for BatchListControl.
 	/// </summary>
@@ -134,9 +131,7 @@ namespace evtalio
 				}
 
 				TimeSpan tdelta = TimeSpan.FromMilliseconds(tc);
-				// TotalHours is a fraction and is rounded by the 00 format, so 1.6 hours shows as
-				// 02 hours.
-				dgvrow.Cells["DurationColumn"].Value = string.Format("{0:00}:{1:00}:{2:00}", tdelta.TotalHours, tdelta.Minutes, tdelta.Seconds);
+				dgvrow.Cells["DurationColumn"].Value = string.Format("{0:00}:{1:00}:{2:00}", (int)tdelta.TotalHours, tdelta.Minutes, tdelta.Seconds);
 			}
 			else
 			{

@@ -382,5 +382,4 @@ namespace evtalio
 			if (selectedFolder.StartsWith(oldtag, true, null)) UpdateTree();
 		}
 	}
-	public delegate void SelectedFolderChangedEventHandler(object sender, EventArgs e);
 }

@@ -122,7 +122,7 @@ namespace evtalio {
                 }
                 // A line that is a single number has no delimiter; '\r' can never remain inside a
                 // line after splitting, so it leaves such lines whole when they are split later.
-                if(double.TryParse(content[i], out q)) {
+                if(td == 0 && double.TryParse(content[i], out q)) {
                     td = 1;
                     headerLength = i;
                     numberDelim[0] = '\r';

@@ -1183,6 +1183,29 @@ namespace evtalio
 				System.IO.Path.GetFileNameWithoutExtension(datas.CurrentItem.Filename) + "_1Dslice" + excludeCoord + ".png");
 			if (saveFileDialog2.ShowDialog() == DialogResult.OK)
 			{
+				try
+				{
+					// The same slice as the data export above: through the pointer position and
+					// the current slice, drawn with ScienceKit into a bitmap.
+					int[] index = SlicesControl.SliceIndex(datas, FindCoordIndex(MousePosX, datas.XCoord), FindCoordIndex(MousePosY, datas.YCoord));
+					if (index == null)
+						throw new Exception("No slice at the pointer position");
+					using (Bitmap image = new Bitmap(600, 450))
+					{
+						using (Graphics graphics = Graphics.FromImage(image))
+						{
+							graphics.Clear(Color.White);
+							graphics.SetClip(new Rectangle(0, 0, image.Width, image.Height));
+							DiagramControlGraphic sliceDiagram = new DiagramControlGraphic();
+							SlicesControl.PlotSlice(sliceDiagram, datas, index, excludeCoord, () => sliceDiagram.Start(graphics));
+						}
+						image.Save(saveFileDialog2.FileName, ImageFormat.Png);
+					}
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show(ex.Message, "Can't save slice image", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
 			}
 		}
 		private void diagram_AxisDraggedX(object sender, EventArgs e)

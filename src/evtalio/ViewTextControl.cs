@@ -97,10 +97,6 @@ namespace evtalio
                                 // shown as a dot.
                                 if (sb[i] < 32) sb[i] = '.'; // Backspaces and other special chars might crash the RTF rendering in .NET
                             }
-                            for (int i = 32; i < 256; i++) // Chars between 0 and 31 are messed up, the rest seems to be OK.
-                            {
-                                sb[i] = (char)i;
-                            }
                             richTextBox1.Text = sb.ToString();
                             break;
                         }
