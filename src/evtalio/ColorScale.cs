@@ -120,12 +120,15 @@ namespace evtalio
 
 		#endregion
 
+		private const int Opaque = unchecked((int)0xFF000000);
+
 		public int GetColorAsInt(double value)
 		{
 			Calc(value);
-			// Packs the channels as 0xRRGGBB after rounding each one, e.g. red 255, green 128,
-			// blue 0 gives 16744448.
-			return (int)(blue+0.5) + 256 * (int)(green+0.5) + 65536 * (int)(red+0.5);
+			// Packs the channels as 0xFFRRGGBB after rounding each one, e.g. red 255, green 128,
+			// blue 0 gives 0xFFFF8000. The opaque alpha byte keeps the pixel visible where the
+			// bitmap's 32bppRgb data is read with alpha (Mono's libgdiplus).
+			return Opaque + (int)(blue+0.5) + 256 * (int)(green+0.5) + 65536 * (int)(red+0.5);
 		}
 
 		public int GetColorAsIntOverlay(double value)
@@ -157,7 +160,7 @@ namespace evtalio
 			tg = (green+0.5) * s + val;
 			tb = (blue+0.5) * s + val;
 
-			return (int)tb + 256 * (int)tg + 65536 * (int)tr;
+			return Opaque + (int)tb + 256 * (int)tg + 65536 * (int)tr;
 		}
 
 		public Color GetColor(double value)
