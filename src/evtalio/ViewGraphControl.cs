@@ -1185,27 +1185,33 @@ namespace evtalio
 			{
 				try
 				{
-					// The same slice as the data export above: through the pointer position and
-					// the current slice, drawn with ScienceKit into a bitmap.
-					int[] index = SlicesControl.SliceIndex(datas, FindCoordIndex(MousePosX, datas.XCoord), FindCoordIndex(MousePosY, datas.YCoord));
-					if (index == null)
-						throw new Exception("No slice at the pointer position");
-					using (Bitmap image = new Bitmap(600, 450))
-					{
-						using (Graphics graphics = Graphics.FromImage(image))
-						{
-							graphics.Clear(Color.White);
-							graphics.SetClip(new Rectangle(0, 0, image.Width, image.Height));
-							DiagramControlGraphic sliceDiagram = new DiagramControlGraphic();
-							SlicesControl.PlotSlice(sliceDiagram, datas, index, excludeCoord, () => sliceDiagram.Start(graphics));
-						}
-						image.Save(saveFileDialog2.FileName, ImageFormat.Png);
-					}
+					ExportSliceImage(excludeCoord, saveFileDialog2.FileName);
 				}
 				catch (Exception ex)
 				{
 					MessageBox.Show(ex.Message, "Can't save slice image", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
+			}
+		}
+		/// <summary>
+		/// Draws the same slice as the data export, through the pointer position and the current
+		/// slice, with ScienceKit into a bitmap and saves it as PNG.
+		/// </summary>
+		internal void ExportSliceImage(int excludeCoord, string filename)
+		{
+			int[] index = SlicesControl.SliceIndex(datas, FindCoordIndex(MousePosX, datas.XCoord), FindCoordIndex(MousePosY, datas.YCoord));
+			if (index == null)
+				throw new Exception("No slice at the pointer position");
+			using (Bitmap image = new Bitmap(600, 450))
+			{
+				using (Graphics graphics = Graphics.FromImage(image))
+				{
+					graphics.Clear(Color.White);
+					graphics.SetClip(new Rectangle(0, 0, image.Width, image.Height));
+					DiagramControlGraphic sliceDiagram = new DiagramControlGraphic();
+					SlicesControl.PlotSlice(sliceDiagram, datas, index, excludeCoord, () => sliceDiagram.Start(graphics));
+				}
+				image.Save(filename, ImageFormat.Png);
 			}
 		}
 		private void diagram_AxisDraggedX(object sender, EventArgs e)

@@ -36,6 +36,8 @@ namespace evtalio.Tests
 
         public void Dispose()
         {
+            // Tests change the settings in memory only; this takes the stored ones back.
+            Properties.Settings.Default.Reload();
             Directory.Delete(Temp, true);
         }
     }
