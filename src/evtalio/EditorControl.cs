@@ -973,11 +973,11 @@ namespace evtalio
           mainForm.FindResults = "1 match";
           // The search goes forward from the cursor and does not wrap. The count, however, covers
           // the whole text.
-          richTextBox1.Find(find, richTextBox1.SelectionStart, RichTextBoxFinds.None);
+          SelectFound(richTextBox1.Find(find, richTextBox1.SelectionStart, RichTextBoxFinds.None));
           break;
         default:
           mainForm.FindResults = matches.ToString() + " matches";
-          richTextBox1.Find(find, richTextBox1.SelectionStart, RichTextBoxFinds.None);
+          SelectFound(richTextBox1.Find(find, richTextBox1.SelectionStart, RichTextBoxFinds.None));
           break;
       }
       UpdateFindButtons();
@@ -1001,7 +1001,7 @@ namespace evtalio
       }
       // The range ends before the current selection start, so the hit that is already selected is
       // not found again.
-      richTextBox1.Find(find, 0, richTextBox1.SelectionStart - 1, RichTextBoxFinds.Reverse);
+      SelectFound(richTextBox1.Find(find, 0, richTextBox1.SelectionStart - 1, RichTextBoxFinds.Reverse));
       UpdateFindButtons();
     }
 
@@ -1022,8 +1022,16 @@ namespace evtalio
         return;
       }
       // Starting one past the selection start skips the hit that is already selected.
-      richTextBox1.Find(find, richTextBox1.SelectionStart + 1, RichTextBoxFinds.None);
+      SelectFound(richTextBox1.Find(find, richTextBox1.SelectionStart + 1, RichTextBoxFinds.None));
       UpdateFindButtons();
+    }
+
+    /// <summary>
+    /// Selects the match that Find returned; Mono's RichTextBox.Find only returns its position.
+    /// </summary>
+    private void SelectFound(int index)
+    {
+      if (index >= 0) richTextBox1.Select(index, find.Length);
     }
 
     /// <summary>

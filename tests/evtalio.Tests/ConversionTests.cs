@@ -23,6 +23,19 @@ namespace evtalio.Tests
             Assert.DoesNotContain("not converted", nnp);
             Assert.DoesNotContain("ERROR", nnp);
             Assert.Equal(InputFileType.nnp, TheExecuter.GetPelrerelVersion(nnp));
+            // numbered blocks: each region (and the background), contact and impurity converts
+            Assert.Equal(6, nnp.Split(new[] { "region{" }, StringSplitOptions.None).Length - 1);
+            Assert.Contains("contact { name = contact1 }", nnp);
+            Assert.Contains("contact { name = contact2 }", nnp);
+            Assert.Contains("bias = 0.1", nnp);
+            Assert.Contains("donor{", nnp);
+        }
+
+        [Fact]
+        public void MissingSimulationDimensionIsAnError()
+        {
+            string nn3 = File.ReadAllText(TestFiles.Sample("quantum_well_nn3.in")).Replace("$simulation-dimension", "$other").Replace("$end_simulation-dimension", "$end_other");
+            Assert.Throws<FormatException>(() => Convert(nn3));
         }
     }
 }

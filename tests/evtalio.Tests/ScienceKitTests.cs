@@ -1,0 +1,55 @@
+using System.Drawing;
+using System.IO;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
+using ScienceKit;
+using Xunit;
+
+namespace evtalio.Tests
+{
+    public class ScienceKitTests : TestFiles
+    {
+        private static void Draw(DiagramControl diagram)
+        {
+            diagram.DrawGrid();
+            diagram.DrawLinesFromArray(Pens.Blue, new double[] { -1, 0, 1 }, new double[] { 0, 1, 0 }, 0, 3, CurveStyle.PointsAndLines);
+            diagram.DrawAxes();
+            diagram.DrawLabel(Brushes.Red, 0f, 0.5f, 0f, 0f, LabelPosition.Centered, LabelOrientation.Horizontal, "peak");
+        }
+
+        [Fact]
+        public void PdfHoldsOnePageWithTheAxisLabel()
+        {
+            DiagramControlPDF diagram = new DiagramControlPDF();
+            diagram.AxisLabelX = "Position";
+            diagram.Start();
+            Draw(diagram);
+            string file = Path.Combine(Temp, "d.pdf");
+            diagram.FinishPDF(file);
+
+            using (PdfDocument pdf = PdfReader.Open(file, PdfDocumentOpenMode.Import))
+            {
+                Assert.Equal(1, pdf.PageCount);
+                string content = System.Text.Encoding.ASCII.GetString(pdf.Pages[0].Contents.Elements.GetDictionary(0).Stream.UnfilteredValue);
+                Assert.Contains("(Position)", content);
+            }
+        }
+
+        [Fact]
+        public void GraphicDiagramFillsTheGraphicsItDrawsInto()
+        {
+            using (Bitmap bitmap = new Bitmap(300, 200))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                graphics.Clear(Color.White);
+                graphics.SetClip(new Rectangle(0, 0, 300, 200));
+                DiagramControlGraphic diagram = new DiagramControlGraphic();
+                diagram.Start(graphics);
+                Draw(diagram);
+                Assert.Equal(300 - diagram.BorderRight, diagram.CoordToScreenX(diagram.MaxX));
+                Assert.Equal(200 - diagram.BorderBottom, diagram.CoordToScreenY(diagram.MinY));
+                Assert.Equal(Color.Black.ToArgb(), bitmap.GetPixel(diagram.BorderLeft, 100).ToArgb());
+            }
+        }
+    }
+}
