@@ -109,7 +109,9 @@ namespace evtalio
             this.tabPageFiles.Controls.Add(this.SimOutputLabel);
             this.tabPageFiles.Controls.Add(this.SimOutputTextBox);
             this.tabPageFiles.Controls.Add(this.SimOutputButton);
+            this.tabPageFiles.Location = new System.Drawing.Point(4, 22);
             this.tabPageFiles.Name = "tabPageFiles";
+            this.tabPageFiles.Size = new System.Drawing.Size(452, 274);
             this.tabPageFiles.Padding = new System.Windows.Forms.Padding(3);
             this.tabPageFiles.Text = "Files";
             this.tabPageFiles.UseVisualStyleBackColor = true;
@@ -143,7 +145,7 @@ namespace evtalio
             // nnpExecutableLabel
             // 
             this.nnpExecutableLabel.AutoSize = true;
-            this.nnpExecutableLabel.Location = new System.Drawing.Point(8, 44);
+            this.nnpExecutableLabel.Location = new System.Drawing.Point(8, 41);
             this.nnpExecutableLabel.Name = "nnpExecutableLabel";
             this.nnpExecutableLabel.TabIndex = 3;
             this.nnpExecutableLabel.Text = "pelrerel++ executable:";
@@ -151,7 +153,7 @@ namespace evtalio
             // nnpExecutableTextBox
             // 
             this.nnpExecutableTextBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            this.nnpExecutableTextBox.Location = new System.Drawing.Point(160, 40);
+            this.nnpExecutableTextBox.Location = new System.Drawing.Point(160, 37);
             this.nnpExecutableTextBox.Size = new System.Drawing.Size(250, 20);
             this.nnpExecutableTextBox.Name = "nnpExecutableTextBox";
             this.nnpExecutableTextBox.TabIndex = 4;
@@ -159,7 +161,7 @@ namespace evtalio
             // nnpExecutableButton
             // 
             this.nnpExecutableButton.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            this.nnpExecutableButton.Location = new System.Drawing.Point(416, 39);
+            this.nnpExecutableButton.Location = new System.Drawing.Point(416, 36);
             this.nnpExecutableButton.Size = new System.Drawing.Size(30, 22);
             this.nnpExecutableButton.Name = "nnpExecutableButton";
             this.nnpExecutableButton.TabIndex = 5;
@@ -169,7 +171,7 @@ namespace evtalio
             // nnnExecutableLabel
             // 
             this.nnnExecutableLabel.AutoSize = true;
-            this.nnnExecutableLabel.Location = new System.Drawing.Point(8, 72);
+            this.nnnExecutableLabel.Location = new System.Drawing.Point(8, 66);
             this.nnnExecutableLabel.Name = "nnnExecutableLabel";
             this.nnnExecutableLabel.TabIndex = 6;
             this.nnnExecutableLabel.Text = "pelrerel.net executable:";
@@ -177,7 +179,7 @@ namespace evtalio
             // nnnExecutableTextBox
             // 
             this.nnnExecutableTextBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            this.nnnExecutableTextBox.Location = new System.Drawing.Point(160, 68);
+            this.nnnExecutableTextBox.Location = new System.Drawing.Point(160, 62);
             this.nnnExecutableTextBox.Size = new System.Drawing.Size(250, 20);
             this.nnnExecutableTextBox.Name = "nnnExecutableTextBox";
             this.nnnExecutableTextBox.TabIndex = 7;
@@ -185,7 +187,7 @@ namespace evtalio
             // nnnExecutableButton
             // 
             this.nnnExecutableButton.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            this.nnnExecutableButton.Location = new System.Drawing.Point(416, 67);
+            this.nnnExecutableButton.Location = new System.Drawing.Point(416, 61);
             this.nnnExecutableButton.Size = new System.Drawing.Size(30, 22);
             this.nnnExecutableButton.Name = "nnnExecutableButton";
             this.nnnExecutableButton.TabIndex = 8;
@@ -195,7 +197,7 @@ namespace evtalio
             // nn3ExecDirectoryLabel
             // 
             this.nn3ExecDirectoryLabel.AutoSize = true;
-            this.nn3ExecDirectoryLabel.Location = new System.Drawing.Point(8, 100);
+            this.nn3ExecDirectoryLabel.Location = new System.Drawing.Point(8, 91);
             this.nn3ExecDirectoryLabel.Name = "nn3ExecDirectoryLabel";
             this.nn3ExecDirectoryLabel.TabIndex = 9;
             this.nn3ExecDirectoryLabel.Text = "pelrerel³ working directory:";
@@ -203,7 +205,7 @@ namespace evtalio
             // nn3ExecDirectoryTextBox
             // 
             this.nn3ExecDirectoryTextBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            this.nn3ExecDirectoryTextBox.Location = new System.Drawing.Point(160, 96);
+            this.nn3ExecDirectoryTextBox.Location = new System.Drawing.Point(160, 87);
             this.nn3ExecDirectoryTextBox.Size = new System.Drawing.Size(250, 20);
             this.nn3ExecDirectoryTextBox.Name = "nn3ExecDirectoryTextBox";
             this.nn3ExecDirectoryTextBox.TabIndex = 10;
@@ -211,7 +213,7 @@ namespace evtalio
             // nn3ExecDirectoryButton
             // 
             this.nn3ExecDirectoryButton.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            this.nn3ExecDirectoryButton.Location = new System.Drawing.Point(416, 95);
+            this.nn3ExecDirectoryButton.Location = new System.Drawing.Point(416, 86);
             this.nn3ExecDirectoryButton.Size = new System.Drawing.Size(30, 22);
             this.nn3ExecDirectoryButton.Name = "nn3ExecDirectoryButton";
             this.nn3ExecDirectoryButton.TabIndex = 11;
@@ -221,7 +223,7 @@ namespace evtalio
             // SimOutputLabel
             // 
             this.SimOutputLabel.AutoSize = true;
-            this.SimOutputLabel.Location = new System.Drawing.Point(8, 128);
+            this.SimOutputLabel.Location = new System.Drawing.Point(8, 116);
             this.SimOutputLabel.Name = "SimOutputLabel";
             this.SimOutputLabel.TabIndex = 12;
             this.SimOutputLabel.Text = "Simulation output folder:";
@@ -229,7 +231,7 @@ namespace evtalio
             // SimOutputTextBox
             // 
             this.SimOutputTextBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            this.SimOutputTextBox.Location = new System.Drawing.Point(160, 124);
+            this.SimOutputTextBox.Location = new System.Drawing.Point(160, 112);
             this.SimOutputTextBox.Size = new System.Drawing.Size(250, 20);
             this.SimOutputTextBox.Name = "SimOutputTextBox";
             this.SimOutputTextBox.TabIndex = 13;
@@ -237,7 +239,7 @@ namespace evtalio
             // SimOutputButton
             // 
             this.SimOutputButton.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            this.SimOutputButton.Location = new System.Drawing.Point(416, 123);
+            this.SimOutputButton.Location = new System.Drawing.Point(416, 111);
             this.SimOutputButton.Size = new System.Drawing.Size(30, 22);
             this.SimOutputButton.Name = "SimOutputButton";
             this.SimOutputButton.TabIndex = 14;
@@ -260,7 +262,9 @@ namespace evtalio
             this.tabPageSimulation.Controls.Add(this.DebugOutputCheckBox);
             this.tabPageSimulation.Controls.Add(this.TimeInLogCheckBox);
             this.tabPageSimulation.Controls.Add(this.MemoryInLogCheckBox);
+            this.tabPageSimulation.Location = new System.Drawing.Point(4, 22);
             this.tabPageSimulation.Name = "tabPageSimulation";
+            this.tabPageSimulation.Size = new System.Drawing.Size(452, 274);
             this.tabPageSimulation.Padding = new System.Windows.Forms.Padding(3);
             this.tabPageSimulation.Text = "Simulation";
             this.tabPageSimulation.UseVisualStyleBackColor = true;
@@ -283,7 +287,7 @@ namespace evtalio
             // SimProcessPriorityLabel
             // 
             this.SimProcessPriorityLabel.AutoSize = true;
-            this.SimProcessPriorityLabel.Location = new System.Drawing.Point(8, 44);
+            this.SimProcessPriorityLabel.Location = new System.Drawing.Point(8, 41);
             this.SimProcessPriorityLabel.Name = "SimProcessPriorityLabel";
             this.SimProcessPriorityLabel.TabIndex = 2;
             this.SimProcessPriorityLabel.Text = "Simulation process priority:";
@@ -291,7 +295,7 @@ namespace evtalio
             // SimProcessPriorityComboBox
             // 
             this.SimProcessPriorityComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.SimProcessPriorityComboBox.Location = new System.Drawing.Point(260, 40);
+            this.SimProcessPriorityComboBox.Location = new System.Drawing.Point(260, 37);
             this.SimProcessPriorityComboBox.Size = new System.Drawing.Size(120, 21);
             this.SimProcessPriorityComboBox.Name = "SimProcessPriorityComboBox";
             this.SimProcessPriorityComboBox.TabIndex = 3;
@@ -299,14 +303,14 @@ namespace evtalio
             // DelayBetweenStartingSimulationsLabel
             // 
             this.DelayBetweenStartingSimulationsLabel.AutoSize = true;
-            this.DelayBetweenStartingSimulationsLabel.Location = new System.Drawing.Point(8, 72);
+            this.DelayBetweenStartingSimulationsLabel.Location = new System.Drawing.Point(8, 66);
             this.DelayBetweenStartingSimulationsLabel.Name = "DelayBetweenStartingSimulationsLabel";
             this.DelayBetweenStartingSimulationsLabel.TabIndex = 4;
             this.DelayBetweenStartingSimulationsLabel.Text = "Delay between starting simulations (ms):";
             // 
             // DelayBetweenStartingSimulationsTextBox
             // 
-            this.DelayBetweenStartingSimulationsTextBox.Location = new System.Drawing.Point(260, 68);
+            this.DelayBetweenStartingSimulationsTextBox.Location = new System.Drawing.Point(260, 62);
             this.DelayBetweenStartingSimulationsTextBox.Size = new System.Drawing.Size(80, 20);
             this.DelayBetweenStartingSimulationsTextBox.Name = "DelayBetweenStartingSimulationsTextBox";
             this.DelayBetweenStartingSimulationsTextBox.TabIndex = 5;
@@ -314,7 +318,7 @@ namespace evtalio
             // AutoCancelAfterTimeCheckBox
             // 
             this.AutoCancelAfterTimeCheckBox.AutoSize = true;
-            this.AutoCancelAfterTimeCheckBox.Location = new System.Drawing.Point(8, 96);
+            this.AutoCancelAfterTimeCheckBox.Location = new System.Drawing.Point(8, 87);
             this.AutoCancelAfterTimeCheckBox.Name = "AutoCancelAfterTimeCheckBox";
             this.AutoCancelAfterTimeCheckBox.TabIndex = 6;
             this.AutoCancelAfterTimeCheckBox.Text = "Cancel simulations automatically after (minutes):";
@@ -322,7 +326,7 @@ namespace evtalio
             // 
             // AutoCancelTimeMinutesTextBox
             // 
-            this.AutoCancelTimeMinutesTextBox.Location = new System.Drawing.Point(300, 96);
+            this.AutoCancelTimeMinutesTextBox.Location = new System.Drawing.Point(300, 87);
             this.AutoCancelTimeMinutesTextBox.Size = new System.Drawing.Size(80, 20);
             this.AutoCancelTimeMinutesTextBox.Name = "AutoCancelTimeMinutesTextBox";
             this.AutoCancelTimeMinutesTextBox.TabIndex = 7;
@@ -330,7 +334,7 @@ namespace evtalio
             // CopyExecutableForSimulationCheckBox
             // 
             this.CopyExecutableForSimulationCheckBox.AutoSize = true;
-            this.CopyExecutableForSimulationCheckBox.Location = new System.Drawing.Point(8, 124);
+            this.CopyExecutableForSimulationCheckBox.Location = new System.Drawing.Point(8, 112);
             this.CopyExecutableForSimulationCheckBox.Name = "CopyExecutableForSimulationCheckBox";
             this.CopyExecutableForSimulationCheckBox.TabIndex = 8;
             this.CopyExecutableForSimulationCheckBox.Text = "Copy executable into the simulation output folder";
@@ -339,7 +343,7 @@ namespace evtalio
             // DontDeleteExeCopyCheckBox
             // 
             this.DontDeleteExeCopyCheckBox.AutoSize = true;
-            this.DontDeleteExeCopyCheckBox.Location = new System.Drawing.Point(8, 152);
+            this.DontDeleteExeCopyCheckBox.Location = new System.Drawing.Point(8, 137);
             this.DontDeleteExeCopyCheckBox.Name = "DontDeleteExeCopyCheckBox";
             this.DontDeleteExeCopyCheckBox.TabIndex = 9;
             this.DontDeleteExeCopyCheckBox.Text = "Don't delete the copy of the executable";
@@ -348,7 +352,7 @@ namespace evtalio
             // nnnSingleTaskCheckBox
             // 
             this.nnnSingleTaskCheckBox.AutoSize = true;
-            this.nnnSingleTaskCheckBox.Location = new System.Drawing.Point(8, 180);
+            this.nnnSingleTaskCheckBox.Location = new System.Drawing.Point(8, 162);
             this.nnnSingleTaskCheckBox.Name = "nnnSingleTaskCheckBox";
             this.nnnSingleTaskCheckBox.TabIndex = 10;
             this.nnnSingleTaskCheckBox.Text = "Run pelrerel.net in a single task (-1)";
@@ -357,7 +361,7 @@ namespace evtalio
             // DebugOutputCheckBox
             // 
             this.DebugOutputCheckBox.AutoSize = true;
-            this.DebugOutputCheckBox.Location = new System.Drawing.Point(8, 208);
+            this.DebugOutputCheckBox.Location = new System.Drawing.Point(8, 187);
             this.DebugOutputCheckBox.Name = "DebugOutputCheckBox";
             this.DebugOutputCheckBox.TabIndex = 11;
             this.DebugOutputCheckBox.Text = "Write debug output into the log";
@@ -366,7 +370,7 @@ namespace evtalio
             // TimeInLogCheckBox
             // 
             this.TimeInLogCheckBox.AutoSize = true;
-            this.TimeInLogCheckBox.Location = new System.Drawing.Point(8, 236);
+            this.TimeInLogCheckBox.Location = new System.Drawing.Point(8, 212);
             this.TimeInLogCheckBox.Name = "TimeInLogCheckBox";
             this.TimeInLogCheckBox.TabIndex = 12;
             this.TimeInLogCheckBox.Text = "Write time into the log";
@@ -375,7 +379,7 @@ namespace evtalio
             // MemoryInLogCheckBox
             // 
             this.MemoryInLogCheckBox.AutoSize = true;
-            this.MemoryInLogCheckBox.Location = new System.Drawing.Point(8, 264);
+            this.MemoryInLogCheckBox.Location = new System.Drawing.Point(8, 237);
             this.MemoryInLogCheckBox.Name = "MemoryInLogCheckBox";
             this.MemoryInLogCheckBox.TabIndex = 13;
             this.MemoryInLogCheckBox.Text = "Write memory usage into the log";
@@ -390,7 +394,9 @@ namespace evtalio
             this.tabPageDisplay.Controls.Add(this.DecimalSeparatorAlwaysPointCheckBox);
             this.tabPageDisplay.Controls.Add(this.OutputFolderBrowserTreeViewCheckBox);
             this.tabPageDisplay.Controls.Add(this.ConsiderTxtAsDataCheckBox);
+            this.tabPageDisplay.Location = new System.Drawing.Point(4, 22);
             this.tabPageDisplay.Name = "tabPageDisplay";
+            this.tabPageDisplay.Size = new System.Drawing.Size(452, 274);
             this.tabPageDisplay.Padding = new System.Windows.Forms.Padding(3);
             this.tabPageDisplay.Text = "Display";
             this.tabPageDisplay.UseVisualStyleBackColor = true;
@@ -414,14 +420,14 @@ namespace evtalio
             // TabKeySpacesLabel
             // 
             this.TabKeySpacesLabel.AutoSize = true;
-            this.TabKeySpacesLabel.Location = new System.Drawing.Point(8, 44);
+            this.TabKeySpacesLabel.Location = new System.Drawing.Point(8, 41);
             this.TabKeySpacesLabel.Name = "TabKeySpacesLabel";
             this.TabKeySpacesLabel.TabIndex = 2;
             this.TabKeySpacesLabel.Text = "Spaces inserted by the tab key:";
             // 
             // TabKeySpacesTextBox
             // 
-            this.TabKeySpacesTextBox.Location = new System.Drawing.Point(260, 40);
+            this.TabKeySpacesTextBox.Location = new System.Drawing.Point(260, 37);
             this.TabKeySpacesTextBox.Size = new System.Drawing.Size(80, 20);
             this.TabKeySpacesTextBox.Name = "TabKeySpacesTextBox";
             this.TabKeySpacesTextBox.TabIndex = 3;
@@ -429,7 +435,7 @@ namespace evtalio
             // DecimalSeparatorAlwaysPointCheckBox
             // 
             this.DecimalSeparatorAlwaysPointCheckBox.AutoSize = true;
-            this.DecimalSeparatorAlwaysPointCheckBox.Location = new System.Drawing.Point(8, 68);
+            this.DecimalSeparatorAlwaysPointCheckBox.Location = new System.Drawing.Point(8, 62);
             this.DecimalSeparatorAlwaysPointCheckBox.Name = "DecimalSeparatorAlwaysPointCheckBox";
             this.DecimalSeparatorAlwaysPointCheckBox.TabIndex = 4;
             this.DecimalSeparatorAlwaysPointCheckBox.Text = "Always use a point as decimal separator";
@@ -438,7 +444,7 @@ namespace evtalio
             // OutputFolderBrowserTreeViewCheckBox
             // 
             this.OutputFolderBrowserTreeViewCheckBox.AutoSize = true;
-            this.OutputFolderBrowserTreeViewCheckBox.Location = new System.Drawing.Point(8, 96);
+            this.OutputFolderBrowserTreeViewCheckBox.Location = new System.Drawing.Point(8, 87);
             this.OutputFolderBrowserTreeViewCheckBox.Name = "OutputFolderBrowserTreeViewCheckBox";
             this.OutputFolderBrowserTreeViewCheckBox.TabIndex = 5;
             this.OutputFolderBrowserTreeViewCheckBox.Text = "Show the output folders as a tree";
@@ -447,7 +453,7 @@ namespace evtalio
             // ConsiderTxtAsDataCheckBox
             // 
             this.ConsiderTxtAsDataCheckBox.AutoSize = true;
-            this.ConsiderTxtAsDataCheckBox.Location = new System.Drawing.Point(8, 124);
+            this.ConsiderTxtAsDataCheckBox.Location = new System.Drawing.Point(8, 112);
             this.ConsiderTxtAsDataCheckBox.Name = "ConsiderTxtAsDataCheckBox";
             this.ConsiderTxtAsDataCheckBox.TabIndex = 6;
             this.ConsiderTxtAsDataCheckBox.Text = "Consider .txt files as data files";
@@ -457,7 +463,9 @@ namespace evtalio
             // 
             this.tabPageExpert.Controls.Add(this.ReplaceDataWithChecksumCheckBox);
             this.tabPageExpert.Controls.Add(this.ShowNonworkingFeaturesCheckBox);
+            this.tabPageExpert.Location = new System.Drawing.Point(4, 22);
             this.tabPageExpert.Name = "tabPageExpert";
+            this.tabPageExpert.Size = new System.Drawing.Size(452, 274);
             this.tabPageExpert.Padding = new System.Windows.Forms.Padding(3);
             this.tabPageExpert.Text = "Expert settings";
             this.tabPageExpert.UseVisualStyleBackColor = true;
@@ -474,7 +482,7 @@ namespace evtalio
             // ShowNonworkingFeaturesCheckBox
             // 
             this.ShowNonworkingFeaturesCheckBox.AutoSize = true;
-            this.ShowNonworkingFeaturesCheckBox.Location = new System.Drawing.Point(8, 40);
+            this.ShowNonworkingFeaturesCheckBox.Location = new System.Drawing.Point(8, 37);
             this.ShowNonworkingFeaturesCheckBox.Name = "ShowNonworkingFeaturesCheckBox";
             this.ShowNonworkingFeaturesCheckBox.TabIndex = 1;
             this.ShowNonworkingFeaturesCheckBox.Text = "Show non-working features";

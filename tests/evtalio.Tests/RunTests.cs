@@ -18,6 +18,7 @@ namespace evtalio.Tests
             Settings.Default.SimOutput = output;
             Settings.Default.nn3Executable = Path.Combine(Stubs, "nn3_standin");
             Settings.Default.nnpExecutable = Path.Combine(Stubs, "pelrerel++", "Bin32", "pelrerel.exe");
+            Settings.Default.nnnExecutable = Path.Combine(Stubs, "pelrerel.net", "pelrerel.net");
             Settings.Default.MaxSimThreads = 2;
             Settings.Default.DelayBetweenStartingSimulations = 0;
             // BeginInvoke of the finished runs needs the window handle.
@@ -32,17 +33,18 @@ namespace evtalio.Tests
         [Fact]
         public void BatchRunsInParallelToDone()
         {
-            run.AddFiles(new[] { Sample("quantum_well_nn3.in"), Sample("quantum_well_nnp.in") });
+            run.AddFiles(new[] { Sample("quantum_well_nn3.in"), Sample("quantum_well_nnp.in"), Sample("quantum_well_nnn.xml") });
             run.runButton_Click(run, EventArgs.Empty);
             Assert.True(Private.WaitFor(() => !run.SimRunning, 60));
 
-            Assert.Equal(BatchLineStatus.Done, Batch[0].Status);
-            Assert.Equal(BatchLineStatus.Done, Batch[1].Status);
+            for (int i = 0; i < 3; i++)
+                Assert.Equal(BatchLineStatus.Done, Batch[i].Status);
             Assert.True(Batch[1].StartTickCount < Batch[0].EndTickCount);
-            foreach (string name in new[] { "quantum_well_nn3", "quantum_well_nnp" })
+            foreach (string name in new[] { "quantum_well_nn3", "quantum_well_nnp", "quantum_well_nnn" })
             {
                 string folder = Path.Combine(output, name);
-                foreach (string file in new[] { ".in", "_profile.dat", "_map.fld", ".log" })
+                Assert.Single(Directory.GetFiles(folder, name + (name.EndsWith("nnn") ? ".xml" : ".in")));
+                foreach (string file in new[] { "_profile.dat", "_map.fld", ".log" })
                     Assert.True(File.Exists(Path.Combine(folder, name + file)), name + file);
                 Assert.Contains("step 10 of 10", File.ReadAllText(Path.Combine(folder, name + ".log")));
             }
