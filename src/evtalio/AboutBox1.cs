@@ -1,3 +1,4 @@
+using System;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -11,27 +12,21 @@ namespace evtalio
         public AboutBox1()
         {
             InitializeComponent();
-            Assembly assembly = Assembly.GetExecutingAssembly();
-            this.Text = "About " + AssemblyProduct;
-            this.labelProductName.Text = AssemblyProduct;
-            this.labelVersion.Text = "Version " + assembly.GetName().Version.ToString();
-            this.labelCopyright.Text = GetAttribute<AssemblyCopyrightAttribute>() == null ? "" : GetAttribute<AssemblyCopyrightAttribute>().Copyright;
-            this.textBoxDescription.Text = GetAttribute<AssemblyDescriptionAttribute>() == null ? "" : GetAttribute<AssemblyDescriptionAttribute>().Description;
+            string product = AssemblyAttribute<AssemblyProductAttribute>(a => a.Product);
+            this.Text = "About " + product;
+            this.labelProductName.Text = product;
+            this.labelVersion.Text = "Version " + Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            this.labelCopyright.Text = AssemblyAttribute<AssemblyCopyrightAttribute>(a => a.Copyright);
+            this.textBoxDescription.Text = AssemblyAttribute<AssemblyDescriptionAttribute>(a => a.Description);
         }
 
-        public string AssemblyProduct
-        {
-            get
-            {
-                AssemblyProductAttribute product = GetAttribute<AssemblyProductAttribute>();
-                return product == null ? "" : product.Product;
-            }
-        }
-
-        private static T GetAttribute<T>() where T : System.Attribute
+        /// <summary>
+        /// Returns the text of the attribute, or "" when the assembly has none.
+        /// </summary>
+        private static string AssemblyAttribute<T>(Func<T, string> text) where T : Attribute
         {
             object[] attributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(T), false);
-            return attributes.Length == 0 ? null : (T)attributes[0];
+            return attributes.Length == 0 ? "" : text((T)attributes[0]);
         }
     }
 }
