@@ -264,6 +264,9 @@ namespace evtalio
 				}
 				else
 					UpdateDiagr();
+				// The slices through the pointer position follow the new slice.
+				if (MarkerMoved != null && MousePosAssigned)
+					MarkerMoved(this, new MarkerMovedEventArgs(FindCoordIndex(MousePosX, datas.XCoord), FindCoordIndex(MousePosY, datas.YCoord)));
 			}
 		}
 		/// <summary>
