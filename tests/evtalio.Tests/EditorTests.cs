@@ -37,6 +37,24 @@ namespace evtalio.Tests
         }
 
         [Fact]
+        public void CutPasteAndUndoChangeTheText()
+        {
+            editor.OpenFileUI(Sample("quantum_well_nnp.in"));
+            string text = Text.Text;
+            Text.Select(0, 10);
+            editor.Cut();
+            Assert.Equal(text.Substring(10), Text.Text);
+            Text.Select(Text.TextLength, 0);
+            editor.Paste();
+            Assert.Equal(text.Substring(10) + text.Substring(0, 10), Text.Text);
+            editor.SelectAll();
+            editor.ClearSelection();
+            Assert.Equal("", Text.Text);
+            editor.Undo();
+            Assert.NotEqual("", Text.Text);
+        }
+
+        [Fact]
         public void FindNextAndPreviousSelectMatches()
         {
             editor.OpenFileUI(Sample("quantum_well_nn3.in"));

@@ -56,6 +56,9 @@ namespace evtalio.Tests
             run.AddFiles(new[] { Sample("quantum_well_nn3.in") });
             run.runButton_Click(run, EventArgs.Empty);
             Assert.True(Private.WaitFor(() => Batch[0].Status == BatchLineStatus.Running, 30));
+            Assert.True(Private.WaitFor(() => Batch[0].OutputLog.ToString().Contains("step 1 "), 10));
+            run.IntermediateSaveLog();
+            Assert.Contains("step 1 ", File.ReadAllText(Path.Combine(output, "quantum_well_nn3", "quantum_well_nn3.log")));
             run.stopButton_Click(run, EventArgs.Empty);
             Assert.True(Private.WaitFor(() => Batch[0].Status == BatchLineStatus.Cancelled, 30));
             Assert.Contains("(simulation cancelled)", Batch[0].OutputLog.ToString());
@@ -84,6 +87,18 @@ namespace evtalio.Tests
 
             Assert.Equal(BatchLineStatus.Error, Batch[0].Status);
             Assert.Contains("Cannot run unknown file type", Batch[0].OutputLog.ToString());
+        }
+
+        [Fact]
+        public void BatchListAddsRemovesAndClears()
+        {
+            run.AddFiles(new[] { Sample("quantum_well_nn3.in"), Path.Combine(Stubs, "database.in"), Sample("quantum_well_nnp.in") });
+            Assert.Equal(2, Batch.Count);
+            Batch.CurrentRow = 0;
+            run.subtractButton_Click(run, EventArgs.Empty);
+            Assert.Equal("quantum_well_nnp.in", Batch[0].ShortFilename);
+            run.clearAllButton_Click(run, EventArgs.Empty);
+            Assert.Equal(0, Batch.Count);
         }
 
         [Fact]

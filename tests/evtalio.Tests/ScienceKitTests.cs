@@ -51,5 +51,28 @@ namespace evtalio.Tests
                 Assert.Equal(Color.Black.ToArgb(), bitmap.GetPixel(diagram.BorderLeft, 100).ToArgb());
             }
         }
+    
+        [Fact]
+        public void NumbersAreEnteredFormattedAndReadFromTables()
+        {
+            FloatTextBox box = new FloatTextBox();
+            box.Text = "1,5";
+            box.Evaluate();
+            Assert.Equal(1.5f, box.Value);
+            box.Text = "abc";
+            box.Evaluate();
+            Assert.Equal(1.5f, box.Value);
+
+            Assert.Equal("1.5E6", NumberConversion.FormatFloat(1500000f, 5));
+            Assert.Equal("0.125", NumberConversion.FormatFloat(0.125f, 5));
+
+            string file = Path.Combine(Temp, "t.txt");
+            File.WriteAllText(file, "title\nx;y\n1,5;2\n3;4\n");
+            AsciiTable table = new AsciiTable();
+            table.LoadFile(file);
+            Assert.Equal(2, table.NumColumns);
+            Assert.Equal(new[] { 1.5, 2 }, table.ParseLine(table.FirstDataLine));
+            Assert.Equal(3, table.LastDataLine);
+        }
     }
 }

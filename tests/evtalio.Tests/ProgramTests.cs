@@ -1,0 +1,30 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace evtalio.Tests
+{
+    public class ProgramTests : TestFiles
+    {
+        [Fact]
+        public void AboutBoxShowsProductAndVersion()
+        {
+            using (AboutBox1 about = new AboutBox1())
+            {
+                Assert.Equal("evtalio", Private.Get<Label>(about, "labelProductName").Text);
+                Assert.StartsWith("Version 1.", Private.Get<Label>(about, "labelVersion").Text);
+            }
+        }
+
+        [Fact]
+        public void OutputFolderViewListsTheRunFolders()
+        {
+            Directory.CreateDirectory(Path.Combine(Temp, "run_b"));
+            Directory.CreateDirectory(Path.Combine(Temp, "run_a"));
+            OutputFolderView view = new OutputFolderView();
+            view.OutputFolder = Temp;
+            TreeNodeCollection runs = Private.Get<TreeView>(view, "outputPathTreeView").Nodes[0].Nodes;
+            Assert.Equal(new[] { "run_a", "run_b" }, new[] { runs[0].Text, runs[1].Text });
+        }
+    }
+}
