@@ -36,8 +36,7 @@ namespace evtalio
             TimeInLogCheckBox.Checked = Settings.Default.TimeInLog;
             MemoryInLogCheckBox.Checked = Settings.Default.MemoryInLog;
 
-            monospaceFont = Settings.Default.MonospaceFont;
-            MonospaceFontButton.Text = monospaceFont.Name + ", " + monospaceFont.SizeInPoints + "pt";
+            SetMonospaceFont(Settings.Default.MonospaceFont);
             TabKeySpacesTextBox.Text = Settings.Default.TabKeySpaces.ToString();
             DecimalSeparatorAlwaysPointCheckBox.Checked = Settings.Default.DecimalSeparatorAlwaysPoint;
             OutputFolderBrowserTreeViewCheckBox.Checked = Settings.Default.OutputFolderBrowserTreeView;
@@ -76,11 +75,14 @@ namespace evtalio
             {
                 dialog.Font = monospaceFont;
                 if (dialog.ShowDialog() == DialogResult.OK)
-                {
-                    monospaceFont = dialog.Font;
-                    MonospaceFontButton.Text = monospaceFont.Name + ", " + monospaceFont.SizeInPoints + "pt";
-                }
+                    SetMonospaceFont(dialog.Font);
             }
+        }
+
+        private void SetMonospaceFont(Font font)
+        {
+            monospaceFont = font;
+            MonospaceFontButton.Text = font.Name + ", " + font.SizeInPoints + "pt";
         }
 
         private void okButton_Click(object sender, EventArgs e)
