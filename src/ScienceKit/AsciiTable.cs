@@ -198,11 +198,17 @@ namespace ScienceKit
 				}
 			}
 
+			// SplitLine and ParseLine split on this array, so it must be set after the delimiter
+			// is final.
+			colDelimArray[0] = columnDelimiter;
+
 			// get number of columns from the number of delimiters in the first data line
 			numColumns = 1; // number of delimiters + 1
 			// Columns are counted only in the first data line. ParseLine throws for any later line
 			// whose count differs.
 			for (int i = 0; i < firstDataElem.Length; i++) if (firstDataElem[i] == columnDelimiter) ++numColumns;
+			// Spaces: leading and repeated ones separate nothing, so count as SplitLine splits.
+			if (columnDelimiter == ' ') numColumns = SplitLine(firstDataLine).Length;
 			numberArray = new double[numColumns];
 
 			// check whether second header line exists and consists of the same number of delimiters
@@ -218,10 +224,6 @@ namespace ScienceKit
 					numHeaderLines--;
 				}
 			}
-
-			// SplitLine and ParseLine split on this array, so it must be set after the delimiter
-			// is final.
-			colDelimArray[0] = columnDelimiter;
 		}
 
         /// <summary>

@@ -66,13 +66,36 @@ namespace evtalio.Tests
             Assert.Equal("1.5E6", NumberConversion.FormatFloat(1500000f, 5));
             Assert.Equal("0.125", NumberConversion.FormatFloat(0.125f, 5));
 
-            string file = Path.Combine(Temp, "t.txt");
-            File.WriteAllText(file, "title\nx;y\n1,5;2\n3;4\n");
-            AsciiTable table = new AsciiTable();
-            table.LoadFile(file);
+            AsciiTable table = Table("title\nx;y\n1,5;2\n3;4\n");
             Assert.Equal(2, table.NumColumns);
             Assert.Equal(new[] { 1.5, 2 }, table.ParseLine(table.FirstDataLine));
             Assert.Equal(3, table.LastDataLine);
+        }
+
+        private AsciiTable Table(string text)
+        {
+            string file = Path.Combine(Temp, "t.txt");
+            File.WriteAllText(file, text);
+            AsciiTable table = new AsciiTable();
+            table.LoadFile(file);
+            return table;
+        }
+
+        [Fact]
+        public void TabTableFindsItsColumnHeaderLine()
+        {
+            AsciiTable table = Table("title\nz\tE\tn\n1\t2\t3\n");
+            Assert.Equal(1, table.ColumnHeaderLine);
+            Assert.Equal(1, table.NumHeaderLines);
+            Assert.Equal(new[] { 1.0, 2, 3 }, table.ParseLine(table.FirstDataLine));
+        }
+
+        [Fact]
+        public void SpaceTableWithLeadingAndRepeatedSpacesReadsItsColumns()
+        {
+            AsciiTable table = Table("   1.5   2\n   3     4\n");
+            Assert.Equal(2, table.NumColumns);
+            Assert.Equal(new[] { 3.0, 4 }, table.ParseLine(table.LastDataLine));
         }
     }
 }
