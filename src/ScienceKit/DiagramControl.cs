@@ -467,9 +467,9 @@ namespace ScienceKit
                 {
                     return (int)((float)Math.Log10(xd) * m11 + dx + 0.5);
                 }
-                // A non-positive value on a log axis goes to a far off-screen pixel instead of
-                // failing in Log10.
-                return 100000;
+                // A non-positive value on a log axis lies left of every positive one, so it goes
+                // to a far off-screen pixel on the left instead of failing in Log10.
+                return -100000;
             }
             // The + 0.5 rounds to the nearest pixel for non-negative results, but the int cast
             // truncates toward zero for negative ones.

@@ -120,10 +120,13 @@ namespace evtalio
 			int n = comboBox1.Items.IndexOf(folder);
 			// Already first: nothing changes and the setting is not rewritten.
 			if (n == 0) return;
-			else if (n > 0) comboBox1.Items.RemoveAt(n);
+			// Removing and inserting items can change the selection, which raises comboBox1_Leave.
+			updating = true;
+			if (n > 0) comboBox1.Items.RemoveAt(n);
 			comboBox1.Items.Insert(0, folder);
 			// Keeps at most eight recent folders, dropping the oldest.
 			if (comboBox1.Items.Count > 8) comboBox1.Items.RemoveAt(8);
+			updating = false;
 
 			string s = "";
 			foreach (string x in comboBox1.Items)

@@ -53,6 +53,21 @@ namespace evtalio.Tests
         }
     
         [Fact]
+        public void LogXAxisPutsZeroLeftOfThePlot()
+        {
+            using (Bitmap bitmap = new Bitmap(300, 200))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                DiagramControlGraphic diagram = new DiagramControlGraphic();
+                diagram.LogX = true;
+                diagram.MinX = 1;
+                diagram.MaxX = 100;
+                diagram.Start(graphics);
+                Assert.True(diagram.CoordToScreenX(0) < diagram.CoordToScreenX(diagram.MinX));
+            }
+        }
+
+        [Fact]
         public void NumbersAreEnteredFormattedAndReadFromTables()
         {
             FloatTextBox box = new FloatTextBox();
