@@ -1160,7 +1160,7 @@ namespace evtalio
           // word was looked up. The old selection is restored afterwards.
           richTextBox1.SelectionLength = End - Start + 1;
           richTextBox1.Update();
-          Process.Start(Properties.Settings.Default.ContextHelpPrefix + ContextHelpItems[ContextHelpString]);
+          Program.OpenAddress(Properties.Settings.Default.ContextHelpPrefix + ContextHelpItems[ContextHelpString]);
         }
         else
         {
@@ -1226,7 +1226,7 @@ namespace evtalio
       Cursor.Current = Cursors.WaitCursor;
       try
       {
-        Process.Start(Properties.Settings.Default.ContextHelpPrefix + ContextHelpItems[ContextHelpString]);
+        Program.OpenAddress(Properties.Settings.Default.ContextHelpPrefix + ContextHelpItems[ContextHelpString]);
       }
       catch (System.Exception ex)
       {

@@ -553,7 +553,8 @@ namespace evtalio
 
             // The path is relative to the executable's folder. For example,
             // .../pelrerel++/Bin32/pelrerel.exe gives .../pelrerel++/Bin32/../syntax/wurtzite.in.
-            string databasefile = Path.Combine(Path.GetDirectoryName(Settings.Default.nnpExecutable), @"..\syntax\" + crystalStructureString + ".in");
+            // An empty executable setting has no folder, so no database is found.
+            string databasefile = Settings.Default.nnpExecutable == "" ? "" : Path.Combine(Path.GetDirectoryName(Settings.Default.nnpExecutable), @"..\syntax\" + crystalStructureString + ".in");
             if (!File.Exists(databasefile))
             {
                 MessageBox.Show
@@ -571,7 +572,7 @@ namespace evtalio
                         Environment.NewLine + Environment.NewLine +
                         "Viewing the database can be useful to check material parameters. If you would like to change some parameters, you can create a different database file and specify the new file name in your input file. If you think that some values in the database should be changed permanently, please let us know."
                         ,
-                        "About the pelrerel³ material database",
+                        "About the pelrerel++ material database",
                         MessageBoxButtons.OKCancel,
                         MessageBoxIcon.Information
                     ) == DialogResult.OK)
@@ -1190,9 +1191,9 @@ namespace evtalio
         {
             try
             {
-                // The string is passed to Process.Start, which opens it with its default handler.
+                // Program.OpenAddress opens the string with its default handler.
                 // Any failure is shown instead of thrown.
-                System.Diagnostics.Process.Start(url);
+                Program.OpenAddress(url);
             }
             catch (Exception ex)
             {

@@ -88,12 +88,11 @@ namespace evtalio
         private void okButton_Click(object sender, EventArgs e)
         {
             string error = SaveSettings();
+            // The dialog closes only on valid values; on a rejected one it stays open.
             if (error != null)
-            {
                 MessageBox.Show(error, "Invalid value", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                // keeps the dialog open
-                DialogResult = DialogResult.None;
-            }
+            else
+                DialogResult = DialogResult.OK;
         }
 
         /// <summary>

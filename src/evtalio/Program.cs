@@ -20,5 +20,17 @@ namespace evtalio
             // any window is created.
             Application.Run(new MainForm());
         }
+
+        /// <summary>
+        /// Opens an address with the system's default handler. On Unix, xdg-open is started
+        /// directly, since Mono's Process.Start(url) does not start it.
+        /// </summary>
+        public static void OpenAddress(string url)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", url);
+            else
+                System.Diagnostics.Process.Start(url);
+        }
     }
 }

@@ -229,8 +229,10 @@ namespace evtalio
         public void stopButton_Click( object sender, EventArgs e )
         {
             for ( int i = 0; i < batchListControl1.Count; i++ )
-                if ( batchListControl1[i].Status == BatchLineStatus.InQueue )
+                if ( batchListControl1[i].Status == BatchLineStatus.InQueue ) {
                     batchListControl1[i].Status = BatchLineStatus.Cancelled;
+                    batchListControl1.UpdateBatchLine( i );
+                }
 
             for ( int i = 0; i < MaxEx; i++ )
                 if ( executer[i].Result == TheExecuter.ExRes.Running )

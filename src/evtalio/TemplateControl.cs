@@ -649,6 +649,8 @@ namespace evtalio
         
         private void templateFileTextBox_Leave(object sender, EventArgs e)
         {
+            // The template already loaded keeps its grid edits; the Reload button reads it again.
+            if (this.template != null && this.template.TemplateFilename == this.templateFileTextBox.Text) return;
             if (File.Exists(this.templateFileTextBox.Text))
             {
                 this.LoadTemplateFile();

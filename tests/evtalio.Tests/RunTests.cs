@@ -51,9 +51,10 @@ namespace evtalio.Tests
         }
 
         [Fact]
-        public void StopAllCancelsARunningSimulation()
+        public void StopAllCancelsARunningAndAQueuedSimulation()
         {
-            run.AddFiles(new[] { Sample("quantum_well_nn3.in") });
+            Settings.Default.MaxSimThreads = 1;
+            run.AddFiles(new[] { Sample("quantum_well_nn3.in"), Sample("quantum_well_nnp.in") });
             run.runButton_Click(run, EventArgs.Empty);
             Assert.True(Private.WaitFor(() => Batch[0].Status == BatchLineStatus.Running, 30));
             Assert.True(Private.WaitFor(() => Batch[0].OutputLog.ToString().Contains("step 1 "), 10));
@@ -62,6 +63,7 @@ namespace evtalio.Tests
             run.stopButton_Click(run, EventArgs.Empty);
             Assert.True(Private.WaitFor(() => Batch[0].Status == BatchLineStatus.Cancelled, 30));
             Assert.Contains("(simulation cancelled)", Batch[0].OutputLog.ToString());
+            Assert.Equal("cancelled", Private.Get<DataGridView>(Batch, "dataGridView1").Rows[1].Cells["StatusColumn"].Value);
         }
 
         [Fact]

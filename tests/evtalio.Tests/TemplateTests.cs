@@ -61,6 +61,16 @@ namespace evtalio.Tests
         }
 
         [Fact]
+        public void LeavingTheSamePathKeepsTheGridEdits()
+        {
+            TemplateControl control = LoadSampleTemplate();
+            DataGridView grid = Private.Get<DataGridView>(control, "dataGridView1");
+            grid.Rows[0].Cells["Value"].Value = "42";
+            Private.Call(control, "templateFileTextBox_Leave", control, System.EventArgs.Empty);
+            Assert.Equal("42", grid.Rows[0].Cells["Value"].Value);
+        }
+
+        [Fact]
         public void RangeWritesOneFilePerValue()
         {
             TemplateControl control = LoadSampleTemplate();
