@@ -502,7 +502,7 @@ namespace evtalio
         {
             tabControl1.SelectedTab = tabPageInput;
             // The database is expected as database.in in the same folder as the nn3 executable.
-            string databasefile = Path.Combine(Path.GetDirectoryName(Settings.Default.nn3Executable), "database.in");
+            string databasefile = Settings.Default.nn3Executable == "" ? "" : Path.Combine(Path.GetDirectoryName(Settings.Default.nn3Executable), "database.in");
             if (!File.Exists(databasefile))
             {
                 MessageBox.Show
