@@ -91,22 +91,19 @@ namespace ScienceKit
 							delimPos = i; // use position of the delimiter character
 							break;
 						}
-						// Each character passes the != tests against several distinct characters,
-						// so this branch is taken for the first character checked, unless the
-						// separator test above breaks first.
-						if (firstDataElem[i] < '0' || firstDataElem[i] > '9'
-							|| firstDataElem[i] != '.' || firstDataElem[i] != 'E' || firstDataElem[i] != 'e'
-							|| firstDataElem[i] != '+' || firstDataElem[i] != '-') // all possible number characters
+						if ((firstDataElem[i] < '0' || firstDataElem[i] > '9')
+							&& firstDataElem[i] != '.' && firstDataElem[i] != 'E' && firstDataElem[i] != 'e'
+							&& firstDataElem[i] != '+' && firstDataElem[i] != '-') // all possible number characters
 						{
 							// found other character than for a number before end of line -> space is part of the data
 							columnDelimiter = ' ';
 							break;
 						}
-						if (i == firstDataElem.Length)
-						{
-							// found end of line -> space delimiter
-							columnDelimiter = ' ';
-						}
+					}
+					if (i == firstDataElem.Length)
+					{
+						// found end of line -> space delimiter
+						columnDelimiter = ' ';
 					}
 				}
 
@@ -255,7 +252,7 @@ namespace ScienceKit
                     }
                     if (i == len)
                         return -1;
-                    ch = line[i];
+                    continue;
                 }
 
                 switch (ch)

@@ -225,7 +225,13 @@ namespace ScienceKit
             {
                 return;
             }
+            Image previous = Image;
             Image = bm;
+            // The bitmap shown before came from an earlier Start and is not drawn any more.
+            if (previous != null && previous != bm)
+            {
+                previous.Dispose();
+            }
             Refresh();
         }
 
@@ -614,10 +620,9 @@ namespace ScienceKit
                 points[i].X = CoordToScreenX((float)ArrayX[i + StartIndex]);
                 points[i].Y = CoordToScreenY((float)ArrayY[i + StartIndex]);
             }
-            if (style == CurveStyle.Lines || style == CurveStyle.PointsAndLines)
+            // DrawLines needs at least two points, so a single point draws no line.
+            if ((style == CurveStyle.Lines || style == CurveStyle.PointsAndLines) && Count > 1)
             {
-                // DrawLines needs at least two points, so Count of 1 with a line style cannot be
-                // drawn.
                 gr.DrawLines(pen, points);
             }
             if (style == CurveStyle.Points || style == CurveStyle.PointsAndLines)
@@ -662,6 +667,7 @@ namespace ScienceKit
                 gr.TranslateTransform(-size.Height * 0.3f - 1f, -size.Height * 0.5f + 1f);
                 gr.DrawString(LabelText, diagramFont, TextBrush, 0f, 0f);
                 gr.Transform = transform;
+                transform.Dispose();
                 return;
             }
             if (Orientation == LabelOrientation.VerticalUp)
@@ -672,6 +678,7 @@ namespace ScienceKit
                 gr.TranslateTransform(-size.Height * 0.3f - 2f, -size.Height * 0.5f);
                 gr.DrawString(LabelText, diagramFont, TextBrush, 0f, 0f);
                 gr.Transform = transform;
+                transform.Dispose();
                 return;
             }
             float left = x;
@@ -794,7 +801,13 @@ namespace ScienceKit
                         {
                             case DragAxisStyle.Slide:
                                 // Shifts both bounds so the data value under the cursor stays the
-                                // one that was grabbed.
+                                // one that was grabbed; a log axis shifts by the ratio.
+                                if (logX)
+                                {
+                                    maxX = maxX / coordinate * mouseDownCoordinate;
+                                    minX = minX / coordinate * mouseDownCoordinate;
+                                    break;
+                                }
                                 maxX = maxX - coordinate + mouseDownCoordinate;
                                 minX = minX - coordinate + mouseDownCoordinate;
                                 break;
@@ -825,6 +838,12 @@ namespace ScienceKit
                         switch (dragAxisY)
                         {
                             case DragAxisStyle.Slide:
+                                if (logY)
+                                {
+                                    maxY = maxY / coordinate * mouseDownCoordinate;
+                                    minY = minY / coordinate * mouseDownCoordinate;
+                                    break;
+                                }
                                 maxY = maxY - coordinate + mouseDownCoordinate;
                                 minY = minY - coordinate + mouseDownCoordinate;
                                 break;

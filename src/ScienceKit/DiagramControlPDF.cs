@@ -128,6 +128,7 @@ namespace ScienceKit
 			gfx.DrawRectangle(borderBrush, 0,                   bmHeight-borderBottom,  bmWidth,                              borderBottom); 
 			gfx.DrawRectangle(borderBrush, 0,                   borderTop,              borderLeft,   bmHeight-borderTop-borderBottom);	 
 			gfx.DrawRectangle(borderBrush, bmWidth-borderRight, borderTop,              borderRight,  bmHeight-borderTop-borderBottom);
+			borderBrush.Dispose();
 			
 			// draw inner axis border
 			gfx.DrawRectangle(axisPen,
@@ -223,17 +224,18 @@ namespace ScienceKit
 				points[index].Y = CoordToScreenY((float)ArrayY[index+StartIndex]);
 			}
 
-			if (style == CurveStyle.Lines || style == CurveStyle.PointsAndLines)
+			if ((style == CurveStyle.Lines || style == CurveStyle.PointsAndLines) && Count > 1)
 			{
 				gfx.DrawLines(pen, points);
 			}
 			if (style == CurveStyle.Points || style == CurveStyle.PointsAndLines)
 			{
-				Brush brush = new SolidBrush(pen.Color);
-
-				for (int index = 0; index < Count; ++index)
+				using (Brush brush = new SolidBrush(pen.Color))
 				{
-					gfx.DrawRectangle(brush, points[index].X-2, points[index].Y-2,5,5);
+					for (int index = 0; index < Count; ++index)
+					{
+						gfx.DrawRectangle(brush, points[index].X-2, points[index].Y-2,5,5);
+					}
 				}
 			}
 		}

@@ -228,7 +228,7 @@ namespace ScienceKit
                             if (x > 0)
                         {
                             // Same leading-digit step downwards, e.g. 340 gives 200.
-                            float y = (float)Math.Pow(10.0, Math.Floor(Math.Log10(x)));
+                            float y = (float)Math.Pow(10.0, Math.Floor((float)Math.Log10(x) + 0.001f));
                             x = ((float)Math.Round(x / y) - 1.0f) * y;
                             // Stepping down from leading digit 1 would reach zero; e.g. 1 gives 0,
                             // so 0.9 is used to stay positive.
@@ -236,7 +236,7 @@ namespace ScienceKit
                         }
                         else
                         {
-                            float y = (float)Math.Pow(10.0, Math.Floor(Math.Log10(-x)));
+                            float y = (float)Math.Pow(10.0, Math.Floor((float)Math.Log10(-x) + 0.001f));
                             x = ((float)Math.Round(x / y) - 1.0f) * y;
                         }
                         Value = x;
@@ -247,7 +247,7 @@ namespace ScienceKit
                 // Escape discards the typed text and shows the stored value again without changing
                 // it.
                 case Keys.Escape:
-                    Text = NumberConversion.FormatFloat(valu, chars);
+                    Value = valu;
                     break;
                 // Other keys keep normal TextBox behaviour and must not reach the handled and
                 // suppressed code below.

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.IO;
+using System.Windows.Forms;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using ScienceKit;
@@ -68,6 +69,38 @@ namespace evtalio.Tests
         }
 
         [Fact]
+        public void SinglePointWithALineStyleDrawsNoLine()
+        {
+            using (Bitmap bitmap = new Bitmap(300, 200))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                graphics.SetClip(new Rectangle(0, 0, 300, 200));
+                DiagramControlGraphic diagram = new DiagramControlGraphic();
+                diagram.Start(graphics);
+                diagram.DrawLinesFromArray(Pens.Blue, new double[] { 0 }, new double[] { 0 }, 0, 1, CurveStyle.PointsAndLines);
+                Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(diagram.CoordToScreenX(0), diagram.CoordToScreenY(0)).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void SlidingALogAxisKeepsTheGrabbedValueUnderTheCursor()
+        {
+            DiagramControl diagram = new DiagramControl();
+            diagram.Size = new Size(300, 200);
+            diagram.LogX = true;
+            diagram.MinX = 1;
+            diagram.MaxX = 100;
+            diagram.DragAxisX = DiagramControl.DragAxisStyle.Slide;
+            diagram.Start();
+            int x = diagram.CoordToScreenX(10);
+            Private.Call(diagram, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, 180, 0));
+            Private.Call(diagram, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 1, x + 100, 180, 0));
+            Assert.True(diagram.MinX > 0);
+            diagram.Start();
+            Assert.Equal(10, diagram.ScreenToCoordX(x + 100), 0);
+        }
+
+        [Fact]
         public void NumbersAreEnteredFormattedAndReadFromTables()
         {
             FloatTextBox box = new FloatTextBox();
@@ -94,6 +127,15 @@ namespace evtalio.Tests
             AsciiTable table = new AsciiTable();
             table.LoadFile(file);
             return table;
+        }
+
+        [Fact]
+        public void LinesWithAQuotedLabelAreData()
+        {
+            AsciiTable table = Table("title\n\"a\"\t1\t2\n\"b\"\t3\t4\n");
+            Assert.Equal(1, table.FirstDataLine);
+            Assert.Equal(3, table.NumColumns);
+            Assert.Equal(4, table.ParseLine(table.LastDataLine)[2]);
         }
 
         [Fact]
