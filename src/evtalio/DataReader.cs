@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
+using System.Globalization;
 
 
 namespace evtalio
@@ -52,7 +53,7 @@ namespace evtalio
         string line;
         string[] CurrLine = new string[0];
         int CurrPos = 1;
-        private char[] SpaceDelim = { ' ' };
+        private char[] SpaceDelim = { ' ', '\t' };
         private bool simpleMode;
         private bool firstValue;
         
@@ -68,6 +69,7 @@ namespace evtalio
             }
             line = textstream.ReadLine();
             if(line == null) {
+                textstream.Close();
                 throw new Exception("No data in file '" + filename + "'");
             }
             CurrLine = line.Split(SpaceDelim, StringSplitOptions.RemoveEmptyEntries);
@@ -84,6 +86,7 @@ namespace evtalio
                     line = textstream.ReadLine();
                     if (line == null)
                     {
+                        textstream.Close();
                         throw new Exception("Unexpected end of file '" + filename + "'");
                     }
                     CurrLine = line.Split(SpaceDelim, StringSplitOptions.RemoveEmptyEntries);
@@ -99,11 +102,11 @@ namespace evtalio
                 if (firstValue)
                 {
                     firstValue = false;
-                    return double.Parse(CurrLine[0]);
+                    return double.Parse(CurrLine[0], CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    return double.Parse(textstream.ReadLine());
+                    return double.Parse(textstream.ReadLine(), CultureInfo.InvariantCulture);
                 }
             }
             else
@@ -131,7 +134,7 @@ namespace evtalio
                         }
                     }
                 }
-                return double.Parse(CurrLine[CurrPos]);
+                return double.Parse(CurrLine[CurrPos], CultureInfo.InvariantCulture);
             }
         }
 
@@ -142,8 +145,8 @@ namespace evtalio
     }
 
     /// <summary>
-    /// Skip counts bytes here, while stride counts values of the chosen type, 4 bytes for float and
-    /// 8 for double. BinaryReader reads little-endian, so data files must be in that byte order.
+    /// Skip counts bytes here, while offset and stride count values of the chosen type, 4 bytes for
+    /// float and 8 for double. BinaryReader reads little-endian, so data files must be in that byte order.
     /// </summary>
     public class BinReader : DataReaderBase
     {
@@ -156,6 +159,7 @@ namespace evtalio
             var fileStream = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete);
             binstream = new BinaryReader(fileStream);
             binstream.ReadBytes(skip);
+            binstream.ReadBytes(offset * (datatype == NumberFormat.Float ? 4 : 8));
             firstValue = true;
         }
 

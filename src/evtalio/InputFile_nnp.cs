@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace evtalio
 {
@@ -479,21 +480,21 @@ namespace evtalio
                             // lines and one node count per interval.
                             for (int i = 0; i < arrayOfStrings.Length; i++)
                             {
-                                temppos = float.Parse(arrayOfStrings[i]);
+                                temppos = float.Parse(arrayOfStrings[i], CultureInfo.InvariantCulture);
                                 if (i == 0)
                                 {
-                                    temp2 = (float.Parse(arrayOfStrings[i + 1]) - temppos) / (float.Parse(GridNodes[i]) + 1);
+                                    temp2 = (float.Parse(arrayOfStrings[i + 1], CultureInfo.InvariantCulture) - temppos) / (float.Parse(GridNodes[i], CultureInfo.InvariantCulture) + 1);
                                     temp1 = temp2;
                                 }
                                 else if (i == arrayOfStrings.Length - 1)
                                 {
-                                    temp1 = (temppos - float.Parse(arrayOfStrings[i - 1])) / (float.Parse(GridNodes[i - 1]) + 1);
+                                    temp1 = (temppos - float.Parse(arrayOfStrings[i - 1], CultureInfo.InvariantCulture)) / (float.Parse(GridNodes[i - 1], CultureInfo.InvariantCulture) + 1);
                                     temp2 = temp1;
                                 }
                                 else
                                 {
-                                    temp1 = (temppos - float.Parse(arrayOfStrings[i - 1])) / (float.Parse(GridNodes[i - 1]) + 1);
-                                    temp2 = (float.Parse(arrayOfStrings[i + 1]) - temppos) / (float.Parse(GridNodes[i]) + 1);
+                                    temp1 = (temppos - float.Parse(arrayOfStrings[i - 1], CultureInfo.InvariantCulture)) / (float.Parse(GridNodes[i - 1], CultureInfo.InvariantCulture) + 1);
+                                    temp2 = (float.Parse(arrayOfStrings[i + 1], CultureInfo.InvariantCulture) - temppos) / (float.Parse(GridNodes[i], CultureInfo.InvariantCulture) + 1);
                                 }
 
                                 // Equal spacings on both sides produce a single line. Otherwise
@@ -503,7 +504,7 @@ namespace evtalio
                                 // and 10.5.
                                 if (Math.Abs(temp1 - temp2) < 0.001)
                                 {
-                                    AddLine("      line{ pos = " + temppos.ToString("0.0##") + " spacing = " + temp1.ToString("0.0##") + " }", "");
+                                    AddLine("      line{ pos = " + temppos.ToString("0.0##", CultureInfo.InvariantCulture) + " spacing = " + temp1.ToString("0.0##", CultureInfo.InvariantCulture) + " }", "");
                                     PelreRel1DPreviousPos = temppos;
                                 }
                                 else
@@ -513,11 +514,11 @@ namespace evtalio
                                     // tolerance absorbs float rounding.
                                     if (Math.Abs((temppos - temp1) - PelreRel1DPreviousPos) > 0.001)
                                     {
-                                        AddLine("      line{ pos = " + (temppos - temp1).ToString("0.0##") + " spacing = " + temp1.ToString("0.0##") + " }", "inserted");
+                                        AddLine("      line{ pos = " + (temppos - temp1).ToString("0.0##", CultureInfo.InvariantCulture) + " spacing = " + temp1.ToString("0.0##", CultureInfo.InvariantCulture) + " }", "inserted");
                                     }
-                                    AddLine("      line{ pos = " + temppos.ToString("0.0##") + " spacing = " + Math.Max(temp1, temp2).ToString("0.0##") + " }",
-                                                "spacing changes from " + temp1.ToString("0.0##") + " to " + temp2.ToString("0.0##"));
-                                    AddLine("      line{ pos = " + (temppos + temp2).ToString("0.0##") + " spacing = " + temp2.ToString("0.0##") + " }", "inserted");
+                                    AddLine("      line{ pos = " + temppos.ToString("0.0##", CultureInfo.InvariantCulture) + " spacing = " + Math.Max(temp1, temp2).ToString("0.0##", CultureInfo.InvariantCulture) + " }",
+                                                "spacing changes from " + temp1.ToString("0.0##", CultureInfo.InvariantCulture) + " to " + temp2.ToString("0.0##", CultureInfo.InvariantCulture));
+                                    AddLine("      line{ pos = " + (temppos + temp2).ToString("0.0##", CultureInfo.InvariantCulture) + " spacing = " + temp2.ToString("0.0##", CultureInfo.InvariantCulture) + " }", "inserted");
                                     PelreRel1DPreviousPos = temppos + temp2;
                                 }
                             }
@@ -780,7 +781,7 @@ namespace evtalio
                                     // The concentration is scaled by 1e18. For example, "2.5"
                                     // becomes 2.5E18, written in the form "2.5E18". A non-numeric
                                     // value throws an exception.
-                                    dconc = (float.Parse(dconc) * 1.0e18).ToString("0.0####E00");
+                                    dconc = (float.Parse(dconc, CultureInfo.InvariantCulture) * 1.0e18).ToString("0.0####E00", CultureInfo.InvariantCulture);
                                     AddLine("            conc = " + dconc, nn3.LastComment);
                                     AddLine("         }", "");
                                 }

@@ -251,9 +251,11 @@ namespace evtalio
                 MessageBox.Show( "No simulation selected in batch list.", "Can't stop selected simulation", MessageBoxButtons.OK, MessageBoxIcon.Error );
                 return;
             }
-            // Uses the executer index stored on the line when it was last started, even if that
-            // executer now serves another line.
-            StopSimulation( batchListControl1[line].Thread );
+            // Uses the executer index stored on the line when it was last started, and only while
+            // that executer still runs this line.
+            int ex = batchListControl1[line].Thread;
+            if ( executer[ex].Result == TheExecuter.ExRes.Running && executer[ex].BatchLine == line )
+                StopSimulation( ex );
         }
 
 
@@ -409,8 +411,9 @@ namespace evtalio
                 executer[ex].InputFile = batchListControl1[line].LongFilename;
                 executer[ex].BatchLine = line;
                 executer[ex].Go();
-                // These are set only after Go() succeeds. If Go() throws, the line stays in
-                // Preparing, is never queued again, and the executer slot keeps its old state.
+                // These are set only after Go() succeeds. If Go() throws, its failure path has
+                // already raised ExecuterFinished, which ended the line in Error with the reason
+                // in its log.
                 batchListControl1[line].Type = executer[ex].PelrerelVersion;
                 batchListControl1[line].StartTickCount = executer[ex].StartTickCount;
                 batchListControl1[line].Status = BatchLineStatus.Running;
@@ -482,8 +485,12 @@ namespace evtalio
                 }
                 catch ( Exception ex1 ) {
                     // Errors in listing the folder are written into the simulation folder and are
-                    // not shown to the user.
-                    File.WriteAllText( Path.Combine( simpath, "ERROR.txt" ), "Error while replacing output data by checksum:" + Environment.NewLine + ex1.Message );
+                    // not shown to the user; a folder that cannot be written takes no error file.
+                    try {
+                        File.WriteAllText( Path.Combine( simpath, "ERROR.txt" ), "Error while replacing output data by checksum:" + Environment.NewLine + ex1.Message );
+                    }
+                    catch {
+                    }
                 }
             }
 

@@ -185,7 +185,7 @@ namespace evtalio {
                 {
                     ValueName[i] = plt[4];
                 }
-                if (plt[7].Trim().ToLower() == "legend")
+                if (plt.Length > 8 && plt[7].Trim().ToLower() == "legend")
                 {
                     int noValues = 0;
                     int.TryParse(plt[8], out noValues);
@@ -597,6 +597,11 @@ namespace evtalio {
             }
             // With several components the label is split on spaces and commas, one name per
             // component; extra names are ignored and missing ones stay empty.
+            // The label entry is optional; without it the names stay empty.
+            if (!options.ContainsKey("label"))
+            {
+                options["label"] = "";
+            }
             if (nvaluedims == 1)
             {
                 Name = options["label"];
@@ -631,7 +636,7 @@ namespace evtalio {
                     reader = new BinReader(options[key + "file"],
                                             directory,
                                             int.Parse(options[key + "skip"]),
-                                            0,
+                                            int.Parse(options[key + "offset"]),
                                             int.Parse(options[key + "stride"]),
                                             datatype);
                 }
@@ -683,7 +688,7 @@ namespace evtalio {
                     reader = new BinReader(options[key + "file"],
                                            directory,
                                            int.Parse(options[key + "skip"]),
-                                           0,
+                                           int.Parse(options[key + "offset"]),
                                            int.Parse(options[key + "stride"]),
                                            datatype);
                 }

@@ -13,6 +13,8 @@ namespace evtalio
 	{
 		private Process proc;
 		private StringBuilder outputList = new StringBuilder(0);
+		// outputList is replaced by GetOutputLines, so the output threads lock this object instead.
+		private readonly object outputLock = new object ();
 		private StringBuilder MemoryLog;
 		private int batchLine;
 
@@ -135,14 +137,15 @@ namespace evtalio
 
 		public void Go()
 		{
+			// Go may only start from Idle; the running simulation keeps its process and output.
+			if (Result != ExRes.Idle) throw new Exception ("Simulation already running");
 			outputList = new StringBuilder (256);
 			success = false;
 			proc = new Process ();
 			simPath = "";
+			MemoryInLog = false;
 			try
 			{
-				// Go may only start from Idle.
-				if (Result != ExRes.Idle) throw new Exception ("Simulation already running");
 				string InputText = File.ReadAllText (inputFile);
 				pelrerelVersion = GetPelrerelVersion (InputText);
 				// Only pelrerel³, pelrerel++ and pelrerel.net inputs can be run.
@@ -300,7 +303,11 @@ namespace evtalio
 				try
 				{ proc.PriorityClass = Properties.Settings.Default.SimProcessPriority; }
 				catch
-				{ proc.PriorityClass = ProcessPriorityClass.Normal; }
+				{
+					// A process that has already exited takes no priority either.
+					try { proc.PriorityClass = ProcessPriorityClass.Normal; }
+					catch { }
+				}
 			}
 			catch (Exception ex)
 			{
@@ -380,7 +387,7 @@ namespace evtalio
 							success = true;
 						break;
 				}
-				lock (outputList)
+				lock (outputLock)
 				{
 					if (TimeInLog)
 					{
@@ -428,7 +435,7 @@ namespace evtalio
 		public string GetOutputLines ()
 		{
 			string str;
-			lock (outputList)
+			lock (outputLock)
 			{
 				if (outputList.Length > 0)
 				{
@@ -498,7 +505,7 @@ namespace evtalio
 			}
 			else
 			{
-				lock (outputList)
+				lock (outputLock)
 				{ outputList.Append ("(simulation cancelled)" + Environment.NewLine); }
 			}
 			// Handlers see the final Result. It is reset to Idle only afterwards, which allows the

@@ -32,6 +32,15 @@ namespace evtalio.Tests
         }
 
         [Fact]
+        public void ConversionWritesPointDecimalsUnderACommaCulture()
+        {
+            string nnp = null;
+            TestFiles.InCommaCulture(() => nnp = Convert(File.ReadAllText(TestFiles.Sample("quantum_well_nn3.in"))));
+            Assert.Contains("line{ pos = 20.0 spacing = 0.5 }", nnp);
+            Assert.Contains("conc = 1.0E16", nnp);
+        }
+
+        [Fact]
         public void MissingSimulationDimensionIsAnError()
         {
             string nn3 = File.ReadAllText(TestFiles.Sample("quantum_well_nn3.in")).Replace("$simulation-dimension", "$other").Replace("$end_simulation-dimension", "$end_other");

@@ -101,6 +101,34 @@ namespace evtalio.Tests
         }
 
         [Fact]
+        public void FieldWithTabsAndNoLabelReadsPointDecimalsUnderACommaCulture()
+        {
+            File.WriteAllText(Path.Combine(Temp, "t.coord"), "0.5\t1.5\t2.5\n");
+            File.WriteAllText(Path.Combine(Temp, "t.dat"), "0.25\t0.75\t1.25\n");
+            File.WriteAllText(Path.Combine(Temp, "t.fld"), "# AVS field file\nndim=1\ndim1=3\nveclen=1\ndata=double\nfield=rectilinear\n"
+                + "coord 1 file=t.coord filetype=ascii skip=0 offset=0 stride=1\nvariable 1 file=t.dat filetype=ascii skip=0 offset=0 stride=1\n");
+            SciData data = new SciData();
+            InCommaCulture(() => data.ReadAVS(Path.Combine(Temp, "t.fld")));
+            Assert.Equal(1.5, data.Coord[0, 1]);
+            Assert.Equal(1.25, data.Value[0, 2, 0, 0]);
+            Assert.Equal("", data.ValueName[0]);
+        }
+
+        [Fact]
+        public void BinaryFieldStartsAtItsOffset()
+        {
+            using (BinaryWriter writer = new BinaryWriter(File.Create(Path.Combine(Temp, "b.bin"))))
+                foreach (double value in new[] { 99.0, 1, 2 })
+                    writer.Write(value);
+            File.WriteAllText(Path.Combine(Temp, "b.coord"), "0\n1\n");
+            File.WriteAllText(Path.Combine(Temp, "b.fld"), "# AVS field file\nndim=1\ndim1=2\nveclen=1\ndata=double\nfield=rectilinear\nlabel=n\n"
+                + "coord 1 file=b.coord filetype=ascii skip=0 offset=0 stride=1\nvariable 1 file=b.bin filetype=binary skip=0 offset=1 stride=1\n");
+            SciData data = new SciData();
+            data.ReadAVS(Path.Combine(Temp, "b.fld"));
+            Assert.Equal(new[] { 1.0, 2 }, new[] { data.Value[0, 0, 0, 0], data.Value[0, 1, 0, 0] });
+        }
+
+        [Fact]
         public void BinaryViewShowsAShortFile()
         {
             File.WriteAllText(Path.Combine(Temp, "b.raw"), "AB\u0001C");

@@ -67,6 +67,37 @@ namespace evtalio.Tests
         }
 
         [Fact]
+        public void StopSelectedLeavesOtherLinesRunning()
+        {
+            Settings.Default.MaxSimThreads = 1;
+            run.AddFiles(new[] { Sample("quantum_well_nn3.in"), Sample("quantum_well_nnp.in") });
+            run.runButton_Click(run, EventArgs.Empty);
+            Assert.True(Private.WaitFor(() => Batch[0].Status == BatchLineStatus.Running, 30));
+            Batch.CurrentRow = 1;
+            run.stopSelectedSimulation();
+            Assert.Equal(BatchLineStatus.Running, Batch[0].Status);
+            Batch.CurrentRow = 0;
+            run.stopSelectedSimulation();
+            Assert.True(Private.WaitFor(() => Batch[0].Status == BatchLineStatus.Cancelled, 30));
+            run.stopButton_Click(run, EventArgs.Empty);
+        }
+
+        [Fact]
+        public void SecondGoLeavesTheRunningSimulationAlone()
+        {
+            TheExecuter executer = new TheExecuter();
+            executer.SynchronizingObject = run;
+            executer.InputFile = Sample("quantum_well_nn3.in");
+            TheExecuter.ExRes result = TheExecuter.ExRes.Idle;
+            executer.ExecuterFinished += (sender, e) => result = executer.Result;
+            executer.Go();
+            Assert.Throws<Exception>(() => executer.Go());
+            Assert.True(Private.WaitFor(() => result != TheExecuter.ExRes.Idle, 30));
+            Assert.Equal(TheExecuter.ExRes.Finished, result);
+            Assert.Contains("step 10 of 10", executer.GetOutputLines());
+        }
+
+        [Fact]
         public void RunUnfinishedSkipsDoneLines()
         {
             run.AddFiles(new[] { Sample("quantum_well_nn3.in"), Sample("quantum_well_nnp.in") });

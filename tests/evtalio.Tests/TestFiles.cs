@@ -26,6 +26,21 @@ namespace evtalio.Tests
             return Path.Combine(Samples, name);
         }
 
+        /// <summary>Runs the action on this thread under a culture that writes 1,5 and groups with a point.</summary>
+        public static void InCommaCulture(Action action)
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                action();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         private static string FindRoot()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
