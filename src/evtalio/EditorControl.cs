@@ -423,11 +423,17 @@ namespace evtalio
     {
       // The flag makes selection and file-watcher events ignore the reload.
       updating = true;
-      richTextBox1.LoadFile(FileName, RichTextBoxStreamType.PlainText);
-      fileName = FileName;
-      Properties.Settings.Default.EditorFileName = fileName;
-      AfterLoadSave();
-      updating = false;
+      try
+      {
+        richTextBox1.LoadFile(FileName, RichTextBoxStreamType.PlainText);
+        fileName = FileName;
+        Properties.Settings.Default.EditorFileName = fileName;
+        AfterLoadSave();
+      }
+      finally
+      {
+        updating = false;
+      }
       richTextBox1.Focus();
     }
 
@@ -893,7 +899,8 @@ namespace evtalio
                   || (ch == '\r' || ch == '\n')) // single-line comment (or error, resetting)
                 {
                   richTextBox1.SelectionStart = commentstart;
-                  richTextBox1.SelectionLength = index - commentstart + 3;
+                  // The closing "-->" is coloured too; a line break is not.
+                  richTextBox1.SelectionLength = index - commentstart + (ch == '-' ? 3 : 0);
                   richTextBox1.SelectionColor = Color.Blue;
                   commentstart = -1;
                 }
@@ -1262,7 +1269,7 @@ namespace evtalio
           while (delimit.IndexOf(Text[position]) == -1 && position < Text.Length - 1) position++;
           // If the scan stopped on a delimiter, it steps back onto the last letter of the word. At
           // the end of the text, the last character already belongs to the word.
-          if (position < Text.Length - 1) position--;
+          if (delimit.IndexOf(Text[position]) >= 0) position--;
         }
         else
         {

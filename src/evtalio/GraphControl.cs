@@ -324,8 +324,9 @@ namespace evtalio
         {
             SetTextViewAfterUpdate = viewTextControl1.Visible;
             // "?" never equals a real selected path, so the next selection event always reloads,
-            // even for the same file.
+            // even for the same file, and starts watching it again.
             CurrentFilename = "?";
+            this.fileSystemWatcher1.EnableRaisingEvents = false;
 
             try
             {
@@ -720,6 +721,10 @@ namespace evtalio
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                fileSystemWatcher1.Dispose();
             }
             base.Dispose(disposing);
         }

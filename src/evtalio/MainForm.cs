@@ -770,11 +770,11 @@ namespace evtalio
                     if (Files.Length == 0)
                     {
                         Cursor.Current = Cursors.Default;
-                        Array.Sort(Files);
                         MessageBox.Show("No input files found in this directory tree.", "Can't add input files", MessageBoxButtons.OK, MessageBoxIcon.Error);                        
                     }
                     else
                     {
+                        Array.Sort(Files);
                         runControl1.AddFiles(Files);
                     }
                 }
@@ -784,6 +784,7 @@ namespace evtalio
                 }
                 Cursor.Current = Cursors.Default;
             }
+            D.Dispose();
         }
 
         //remove file menu

@@ -298,6 +298,8 @@ namespace evtalio
 
 		private void outputPathTreeView_DoubleClick(object sender, EventArgs e)
 		{
+			if (outputPathTreeView.SelectedNode == null)
+				return;
 			if (!outputPathTreeView.SelectedNode.IsExpanded)
 			{
 				outputPathTreeView.SelectedNode.Collapse();
@@ -337,6 +339,14 @@ namespace evtalio
 			if (KnownDirectoriesLUT.ContainsKey(parenttag))
 				if (!KnownDirectoriesLUT.ContainsKey(tag))
 				{
+					// A folder whose own subfolders were not read yet is read whole, which finds
+					// the new one too; a node alone would make it count as read.
+					TreeNodeCollection above;
+					if (KnownDirectoriesLUT[parenttag].Count == 0 && KnownDirectoriesLUT.TryGetValue(Path.GetDirectoryName(parenttag), out above))
+					{
+						GetDirectories(above[above.IndexOfKey(Path.GetFileName(parenttag))]);
+						return;
+					}
 					// Only folders whose parent is already loaded get a node; others appear when
 					// their parent is expanded.
 					TreeNode newNode = new TreeNode(tag.Substring(tag.LastIndexOf(Path.DirectorySeparatorChar) + 1), 0, 2);
@@ -356,6 +366,9 @@ namespace evtalio
 				{
 					KnownDirectoriesLUT[parenttag].RemoveByKey(tag.Substring(tag.LastIndexOf(Path.DirectorySeparatorChar) + 1));
 					KnownDirectoriesLUT.Remove(tag);
+					// The folders below it are gone too.
+					foreach (string key in new List<string>(KnownDirectoriesLUT.Keys))
+						if (key.StartsWith(tag + Path.DirectorySeparatorChar)) KnownDirectoriesLUT.Remove(key);
 				}
 			// Prefix match also catches a deleted ancestor of the selection, which rebuilds the
 			// tree.
@@ -378,11 +391,28 @@ namespace evtalio
 					TreeNodeCollection t = KnownDirectoriesLUT[oldtag];
 					KnownDirectoriesLUT.Remove(oldtag);
 					KnownDirectoriesLUT.Add(tag, t);
+					RenameBelow(KnownDirectoriesLUT, t, oldtag, tag);
 					// The renamed node keeps its children; resorting keeps alphabetical order
 					// under the new name.
 					outputPathTreeView.Sort();
 				}
 			if (selectedFolder.StartsWith(oldtag, true, null)) UpdateTree();
+		}
+
+		/// <summary>
+		/// Gives the entries below a renamed folder the new path, in their tags and in the lookup
+		/// table.
+		/// </summary>
+		internal static void RenameBelow(Dictionary<string, TreeNodeCollection> lut, TreeNodeCollection nodes, string oldtag, string tag)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				string old = node.Tag.ToString();
+				node.Tag = tag + old.Substring(oldtag.Length);
+				lut.Remove(old);
+				lut.Add(node.Tag.ToString(), node.Nodes);
+				RenameBelow(lut, node.Nodes, oldtag, tag);
+			}
 		}
 	}
 }

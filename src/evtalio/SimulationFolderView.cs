@@ -114,6 +114,7 @@ namespace evtalio
 						if(RunControlReference.IsRunning(simPath))
 						{
 							SimTimeLabel.Text="(still running)";
+							SimTimeLabel.Visible=true;
 						}
 						else
 						{
@@ -447,7 +448,15 @@ namespace evtalio
 			// Only entries under a parent that is loaded are added; unloaded folders list their
 			// contents when expanded, and the second check avoids a duplicate key.
 			if (this.KnownPathsLUT.ContainsKey(patha)&&!KnownPathsLUT.ContainsKey(path)) // if the PARENT path is known, add this new directory to the collection - to prevent runaway... 
-			{	// we only care about folders which are already shown in the tree
+			{
+				// A folder whose entries were not read yet is read whole, which finds the new one
+				// too; a node alone would make it count as read.
+				TreeNodeCollection above;
+				if(KnownPathsLUT[patha].Count==0&&KnownPathsLUT.TryGetValue(Path.GetDirectoryName(patha),out above))
+				{
+					GetDirectories(above[above.IndexOfKey(Path.GetFileName(patha))]);
+					return;
+				}	// we only care about folders which are already shown in the tree
 				TreeNode node=new TreeNode(path.Substring(path.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1),0,1);
 				node.Tag=path;
 				node.Name=node.Text;
@@ -463,6 +472,14 @@ namespace evtalio
 			
 			if (this.KnownPathsLUT.ContainsKey(patha)&&!KnownPathsLUT.ContainsKey(path)) // if the PARENT path is known, add this new directory to the collection - to prevent runaway... 
 			{
+				// A folder whose entries were not read yet is read whole, which finds the new one
+				// too; a node alone would make it count as read.
+				TreeNodeCollection above;
+				if(KnownPathsLUT[patha].Count==0&&KnownPathsLUT.TryGetValue(Path.GetDirectoryName(patha),out above))
+				{
+					GetDirectories(above[above.IndexOfKey(Path.GetFileName(patha))]);
+					return;
+				}
 				int index=this.GetFileImageIndex(path);
 				if(index>=0) // increase smoothness of adding things by not insert necessarily
 				{   
@@ -486,6 +503,9 @@ namespace evtalio
 				// Tree nodes are keyed by file name, the lookup by full path, so both are removed.
 				KnownPathsLUT[patha].RemoveByKey(path.Substring(path.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1));
 				KnownPathsLUT.Remove(path);
+				// The entries below it are gone too.
+				foreach(string key in new List<string>(KnownPathsLUT.Keys))
+					if(key.StartsWith(path+System.IO.Path.DirectorySeparatorChar)) KnownPathsLUT.Remove(key);
 			}
 			// Deleting the selected entry or a folder above it means a rebuild, which clears the
 			// selection.
@@ -507,11 +527,11 @@ namespace evtalio
 				node.Tag=path;
 				node.Text=path.Substring(path.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1);
 				node.Name=node.Text;
-				// The child collection moves to the new key, but the stored paths of deeper
-				// entries keep the old prefix.
+				// The child collection moves to the new key, and deeper entries take the new prefix.
 				TreeNodeCollection temp=KnownPathsLUT[oldpath];
 				KnownPathsLUT.Remove(oldpath);
 				KnownPathsLUT.Add(path,temp);
+				OutputFolderView.RenameBelow(KnownPathsLUT,temp,oldpath,path);
 				simPathTreeView.Sort();
 				
 			}
@@ -539,6 +559,8 @@ namespace evtalio
 				{
 					components.Dispose();
 				}
+				fileSystemWatcherFile.Dispose();
+				fileSystemWatcherDirectory.Dispose();
 			}
 			base.Dispose( disposing );
 		}

@@ -520,6 +520,7 @@ namespace evtalio
 						Font tempFont = diagram.DiagramFont;
 						diagram.DiagramFont = new Font(tempFont, FontStyle.Bold);
 						diagram.DrawLabel(Brushes.Black, (diagram.MinX + diagram.MaxX) / 2, diagram.MaxY, 0, -12, LabelPosition.Centered, LabelOrientation.Horizontal, datas.CurrentItem.Name);
+						diagram.DiagramFont.Dispose();
 						diagram.DiagramFont = tempFont;
 					}
 				}
@@ -593,6 +594,8 @@ namespace evtalio
 					}
 					else
 					{
+						// A new data row starts its first column afresh.
+						previousxd = -1;
 						for (int ix = 0; ix < width; i0++, ix++)
 						{
 							// Neighbouring screen columns that map to the same data column reuse
@@ -1018,7 +1021,8 @@ namespace evtalio
 				scale1.Minimum = 1;
 				scale1.Maximum = h - 2;
 				for (int i = 0; i < h; i++)
-					g.DrawLine(new Pen(scale1.GetColor(h - 1 - i)), 0, i, w, i);
+					using (Pen pen = new Pen(scale1.GetColor(h - 1 - i)))
+						g.DrawLine(pen, 0, i, w, i);
 				g.Dispose();
 				pictureBox2.Image = image;
 			}

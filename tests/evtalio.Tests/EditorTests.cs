@@ -101,6 +101,10 @@ namespace evtalio.Tests
             string target = Private.Get<Dictionary<string, string>>(editor, "ContextHelpItems")[Private.Get<string>(editor, "ContextHelpString")];
             Assert.Equal("http://pelrerel.example/keywords/nn3/regions", Settings.Default.ContextHelpPrefix + target);
 
+            args = new object[] { "$regions\n", 2, 0, 0 };
+            Assert.True((bool)Private.Call(editor, "GetContextHelpString", args));
+            Assert.Equal(7, args[3]);
+
             args = new object[] { "just words", 3, 0, 0 };
             Assert.False((bool)Private.Call(editor, "GetContextHelpString", args));
         }

@@ -186,6 +186,22 @@ namespace evtalio.Tests
         }
 
         [Fact]
+        public void ZoomedIntoOneColumnTheMapStillShowsEachRow()
+        {
+            using (MainForm form = new MainForm())
+            {
+                ViewGraphControl view = GraphView(ShowFile(form, WriteField("f", 3, 3)));
+                Private.Get<CheckBox>(view, "FullSizeCheckBox").Checked = false;
+                Private.Get<ScienceKit.FloatTextBox>(view, "minXEdit").Value = 0.45f;
+                Private.Get<ScienceKit.FloatTextBox>(view, "maxXEdit").Value = 0.55f;
+                Private.Call(view, "UpdateDiagr");
+                ScienceKit.DiagramControl diagram = Private.Get<ScienceKit.DiagramControl>(view, "diagram");
+                int x = diagram.BorderLeft + 5;
+                Assert.NotEqual(diagram.bm.GetPixel(x, diagram.BorderTop + 5), diagram.bm.GetPixel(x, diagram.Height - diagram.BorderBottom - 5));
+            }
+        }
+
+        [Fact]
         public void KeepAsOverlayKeepsTheShownData()
         {
             File.WriteAllText(Path.Combine(Temp, "a.dat"), "0 1\n1 2\n");

@@ -29,6 +29,45 @@ namespace evtalio.Tests
         }
 
         [Fact]
+        public void OutputFolderViewFollowsCreatedAndRenamedFolders()
+        {
+            Directory.CreateDirectory(Path.Combine(Temp, "run", "sub", "old"));
+            OutputFolderView view = new OutputFolderView();
+            view.OutputFolder = Temp;
+            Private.Get<FileSystemWatcher>(view, "fileSystemWatcher1").EnableRaisingEvents = false;
+            TreeNode run = Private.Get<TreeView>(view, "outputPathTreeView").Nodes[0].Nodes["run"];
+
+            Directory.CreateDirectory(Path.Combine(Temp, "run", "sub", "new"));
+            Private.Call(view, "fileSystemWatcher1_Created", view, new FileSystemEventArgs(WatcherChangeTypes.Created, Path.Combine(Temp, "run", "sub"), "new"));
+            Private.Call(view, "PopulateTreeNode", run);
+            Assert.Equal(new[] { "new", "old" }, run.Nodes["sub"].Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(n => n));
+
+            Directory.Move(Path.Combine(Temp, "run"), Path.Combine(Temp, "run2"));
+            Private.Call(view, "fileSystemWatcher1_Renamed", view, new RenamedEventArgs(WatcherChangeTypes.Renamed, Temp, "run2", "run"));
+            Assert.Equal(Path.Combine(Temp, "run2", "sub", "old"), run.Nodes["sub"].Nodes["old"].Tag);
+
+            // A double click with nothing selected does nothing.
+            Private.Call(new OutputFolderView(), "outputPathTreeView_DoubleClick", view, System.EventArgs.Empty);
+        }
+
+        [Fact]
+        public void FileCreatedInAnUnreadFolderKeepsItsEntries()
+        {
+            Directory.CreateDirectory(Path.Combine(Temp, "a", "b"));
+            File.WriteAllText(Path.Combine(Temp, "a", "b", "x.in"), "");
+            SimulationFolderView view = new SimulationFolderView();
+            view.SimFolder = Temp;
+            Private.Get<FileSystemWatcher>(view, "fileSystemWatcherFile").EnableRaisingEvents = false;
+            Private.Get<FileSystemWatcher>(view, "fileSystemWatcherDirectory").EnableRaisingEvents = false;
+            TreeNode a = Private.Get<TreeView>(view, "simPathTreeView").Nodes["a"];
+
+            File.WriteAllText(Path.Combine(Temp, "a", "b", "y.in"), "");
+            Private.Call(view, "fileSystemWatcher1_FileCreated", view, new FileSystemEventArgs(WatcherChangeTypes.Created, Path.Combine(Temp, "a", "b"), "y.in"));
+            Private.Call(view, "PopulateTreeNode", a);
+            Assert.Equal(new[] { "x.in", "y.in" }, a.Nodes["b"].Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(n => n));
+        }
+
+        [Fact]
         public void PickingARecentFolderOpensItAndPutsItFirst()
         {
             string[] folders = { "a", "b", "c" };
