@@ -146,7 +146,8 @@ namespace evtalio
 
     /// <summary>
     /// Skip counts bytes here, while offset and stride count values of the chosen type, 4 bytes for
-    /// float and 8 for double. BinaryReader reads little-endian, so data files must be in that byte order.
+    /// float and 8 for double. BinaryReader reads little-endian, so data files must be in that
+    /// byte order.
     /// </summary>
     public class BinReader : DataReaderBase
     {
