@@ -441,6 +441,19 @@ namespace evtalio
 
 		#region File system watcher events (create, delete, rename)
 
+		/// <summary>
+		/// A folder whose entries were not read yet is read whole, which finds a new entry too; a
+		/// node alone would make it count as read. Returns false for a folder read already.
+		/// </summary>
+		private bool ReadUnreadFolder(string patha)
+		{
+			TreeNodeCollection above;
+			if(KnownPathsLUT[patha].Count>0||!KnownPathsLUT.TryGetValue(Path.GetDirectoryName(patha),out above))
+				return false;
+			GetDirectories(above[above.IndexOfKey(Path.GetFileName(patha))]);
+			return true;
+		}
+
 		private void fileSystemWatcher1_DirectoryCreated(object sender, System.IO.FileSystemEventArgs e)
 		{
 			string path=e.FullPath;
@@ -448,15 +461,9 @@ namespace evtalio
 			// Only entries under a parent that is loaded are added; unloaded folders list their
 			// contents when expanded, and the second check avoids a duplicate key.
 			if (this.KnownPathsLUT.ContainsKey(patha)&&!KnownPathsLUT.ContainsKey(path)) // if the PARENT path is known, add this new directory to the collection - to prevent runaway... 
-			{
-				// A folder whose entries were not read yet is read whole, which finds the new one
-				// too; a node alone would make it count as read.
-				TreeNodeCollection above;
-				if(KnownPathsLUT[patha].Count==0&&KnownPathsLUT.TryGetValue(Path.GetDirectoryName(patha),out above))
-				{
-					GetDirectories(above[above.IndexOfKey(Path.GetFileName(patha))]);
+			{	// we only care about folders which are already shown in the tree
+				if(ReadUnreadFolder(patha))
 					return;
-				}	// we only care about folders which are already shown in the tree
 				TreeNode node=new TreeNode(path.Substring(path.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1),0,1);
 				node.Tag=path;
 				node.Name=node.Text;
@@ -472,14 +479,8 @@ namespace evtalio
 			
 			if (this.KnownPathsLUT.ContainsKey(patha)&&!KnownPathsLUT.ContainsKey(path)) // if the PARENT path is known, add this new directory to the collection - to prevent runaway... 
 			{
-				// A folder whose entries were not read yet is read whole, which finds the new one
-				// too; a node alone would make it count as read.
-				TreeNodeCollection above;
-				if(KnownPathsLUT[patha].Count==0&&KnownPathsLUT.TryGetValue(Path.GetDirectoryName(patha),out above))
-				{
-					GetDirectories(above[above.IndexOfKey(Path.GetFileName(patha))]);
+				if(ReadUnreadFolder(patha))
 					return;
-				}
 				int index=this.GetFileImageIndex(path);
 				if(index>=0) // increase smoothness of adding things by not insert necessarily
 				{   
